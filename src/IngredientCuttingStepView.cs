@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Concrete cutting view bound to IngredientCuttingRecipeStep.
+/// </summary>
+public class IngredientCuttingStepView : IngredientCuttingStepView<IngredientCuttingRecipeStep>
+{
+    
+}
