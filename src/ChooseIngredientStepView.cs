@@ -6,3 +6,10 @@ using UnityEngine;
 public class ChooseIngredientStepView : ChooseIngredientStepView<ChooseIngredientRecipeStep>
 {
 }
+
+/// <summary>
+/// Choose step: the player picks one of the offered ingredients, which goes into the bowl.
+/// </summary>
+public class ChooseIngredientStepView<T> : RecipeStepView<T> where T : ChooseIngredientRecipeStep
+{
+}

@@ -6,3 +6,10 @@ using UnityEngine;
 public class DrinkStepView : DrinkStepView<DrinkRecipeStep>
 {
 }
+
+/// <summary>
+/// Drink step: the player drinks the step's dessert until it is empty.
+/// </summary>
+public class DrinkStepView<T> : RecipeStepView<T> where T : DrinkRecipeStep
+{
+}

@@ -7,3 +7,10 @@ public class IngredientCuttingStepView : IngredientCuttingStepView<IngredientCut
 {
     
 }
+
+/// <summary>
+/// Cutting step: fruits picked from the tray are sliced on the board and dropped into the bowl.
+/// </summary>
+public class IngredientCuttingStepView<T> : RecipeStepView<T> where T : IngredientCuttingRecipeStep
+{
+}

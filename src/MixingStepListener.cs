@@ -20,10 +20,10 @@ public class MixingStepListener : RecipeStepListener
 			{
 				if(null != parameter && parameter is MixingToolController.eMixingEvent)
 				{
-					if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.START_MIXING)
+					if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.MixingBegan)
 					{
 						// The 2-second countdown is armed only on the first start. A later
-						// START_MIXING neither restarts it nor revives it once prompting is over.
+						// MixingBegan neither restarts it nor revives it once prompting is over.
 						if(0f == m_TimeRemainingForStirringVOPrompt && m_IsFirstPrompt)//is first prompt				
 						{
 							m_TimeRemainingForStirringVOPrompt = 2.0f;
@@ -36,9 +36,9 @@ public class MixingStepListener : RecipeStepListener
 							AudioManager.Instance.PlayLoopingSFX("Mixing", m_LoopSFXStart, m_LoopSFXLoop, m_LoopSFXEnd);
 						}
 					}
-					else if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.STIRRING)
+					else if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.Mixing)
 					{
-						// The countdown only advances on STIRRING events, so only time spent
+						// The countdown only advances on Mixing events, so only time spent
 						// stirring counts toward a prompt.
 						if(m_TimeRemainingForStirringVOPrompt > 0f)
 						{
@@ -70,7 +70,7 @@ public class MixingStepListener : RecipeStepListener
 							}
 						}
 					}
-					else if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.END_MIXING)
+					else if((MixingToolController.eMixingEvent)parameter == MixingToolController.eMixingEvent.MixingEnd)
 					{
 						if(null != m_LoopSFXLoop)
 						{

@@ -1,14 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Side panel that pauses play while open. Destroying it resumes play, and it fires START_CLOSING
-/// when a navigation button is pressed.
+/// Side panel that pauses play while open. Destroying it resumes play. It fires OPENING_NOTIFY as it
+/// opens, PRESSED_NOTIFY when a navigation button is pressed and CONTINUE_NOTIFY when closed to continue.
 /// </summary>
 public class PausePanel : SidePanel
 {
     public enum ePanelEvent
     {
-        START_CLOSING
+        PRESSED_NOTIFY,
+        OPENING_NOTIFY,
+        CONTINUE_NOTIFY
     }
 
     #region FriendsOrders
@@ -153,6 +155,7 @@ public class PausePanel : SidePanel
 
         // Play pauses before the order item is refreshed and the overlay is shown.
         PauseManager.Instance.Pause();
+        NotifyObservers(ePanelEvent.OPENING_NOTIFY);
         UpdateSpecialOrderItem();
         if (null != m_Overlay)
         {
@@ -200,11 +203,16 @@ public class PausePanel : SidePanel
         {
             MoreAppsManager.Instance.ShowMoreAppsButton("InGame", null, 0f);
         }
+
+        if (!IsPreviousButtonPressed && !IsHomeButtonPressed)
+        {
+            NotifyObservers(ePanelEvent.CONTINUE_NOTIFY);
+        }
     }
     #endregion
 
     protected virtual void OnNavigationButtonClicked()
     {
-        NotifyObservers(ePanelEvent.START_CLOSING);
+        NotifyObservers(ePanelEvent.PRESSED_NOTIFY);
     }
 }

@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SettingsView : View
+{
+    protected virtual void HandleRestorePurchasesPressed() { }
+    protected void OnPurchaseRestricted() { }
+}

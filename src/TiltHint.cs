@@ -1,0 +1,9 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class TiltHint : MonoBehaviour
+{
+    public void StartAnimation() { }
+    public void StopAnimation() { }
+}

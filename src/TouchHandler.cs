@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+public class TouchHandler
+{
+    public enum Priority
+    {
+        Medium,
+    }
+
+    public bool m_swallowsTouches;
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    // ---------------- Android bridge ----------------
+    public class AndroidJavaObject
+    {
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { throw new NotImplementedException(); }
+        public FieldType GetStatic<FieldType>(string fieldName) { throw new NotImplementedException(); }
+    }
+}

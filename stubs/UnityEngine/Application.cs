@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public sealed class Application
+    {
+        public static string persistentDataPath { get { throw new NotImplementedException(); } }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        public Bounds bounds { get { throw new NotImplementedException(); } }
+        public bool enabled { get { throw new NotImplementedException(); } set { } }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public sealed class Debug
+    {
+        public static void LogWarning(object message) { }
+        public static void LogError(object message) { }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public sealed class Input
+    {
+        public static Vector3 acceleration { get { throw new NotImplementedException(); } }
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MeshRenderer : Renderer { }
+}

@@ -1,0 +1,13 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    // ---------------- rendering / physics ----------------
+    public class Renderer : Component
+    {
+        public Material material { get { throw new NotImplementedException(); } set { } }
+        public Bounds bounds { get { throw new NotImplementedException(); } }
+        public bool enabled { get { throw new NotImplementedException(); } set { } }
+    }
+}

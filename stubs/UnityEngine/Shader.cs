@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        public static Shader Find(string name) { throw new NotImplementedException(); }
+    }
+}

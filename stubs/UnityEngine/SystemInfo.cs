@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public sealed class SystemInfo
+    {
+        public static int systemMemorySize { get { throw new NotImplementedException(); } }
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { ARGB32 = 5 }
+}

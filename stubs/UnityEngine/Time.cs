@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+
+namespace UnityEngine
+{
+    // ---------------- runtime services ----------------
+    public sealed class Time
+    {
+        public static float deltaTime { get { throw new NotImplementedException(); } }
+        public static float time { get { throw new NotImplementedException(); } }
+    }
+}
