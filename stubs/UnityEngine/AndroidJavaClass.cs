@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class AndroidJavaClass : AndroidJavaObject
+    public partial class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) { }
     }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- Android bridge ----------------
-    public class AndroidJavaObject
+    public partial class AndroidJavaObject
     {
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { throw new NotImplementedException(); }
         public FieldType GetStatic<FieldType>(string fieldName) { throw new NotImplementedException(); }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- animation / audio ----------------
-    public sealed class Animation : Component
+    public sealed partial class Animation : Component
     {
         public AnimationState this[string name] { get { throw new NotImplementedException(); } }
         public bool isPlaying { get { throw new NotImplementedException(); } }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class AnimationState
+    public sealed partial class AnimationState
     {
         public float speed { get { throw new NotImplementedException(); } set { } }
         public float time { get { throw new NotImplementedException(); } set { } }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Application
+    public sealed partial class Application
     {
         public static string persistentDataPath { get { throw new NotImplementedException(); } }
     }

@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class AudioClip : Object { }
+    public sealed partial class AudioClip : Object { }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public struct Bounds
+    public partial struct Bounds
     {
         public Vector3 center { get { throw new NotImplementedException(); } set { } }
         public Vector3 size { get { throw new NotImplementedException(); } set { } }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class BoxCollider : Collider
+    public partial class BoxCollider : Collider
     {
         public Vector3 center { get { throw new NotImplementedException(); } set { } }
         public Vector3 size { get { throw new NotImplementedException(); } set { } }

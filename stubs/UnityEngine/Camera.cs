@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Camera : Component
+    public sealed partial class Camera : Component
     {
         public float orthographicSize { get { throw new NotImplementedException(); } set { } }
         public float aspect { get { throw new NotImplementedException(); } set { } }

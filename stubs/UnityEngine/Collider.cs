@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class Collider : Component
+    public partial class Collider : Component
     {
         public Bounds bounds { get { throw new NotImplementedException(); } }
         public bool enabled { get { throw new NotImplementedException(); } set { } }

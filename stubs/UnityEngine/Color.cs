@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public struct Color
+    public partial struct Color
     {
         public float r, g, b, a;
         public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; this.a = 1f; }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class Component : Object
+    public partial class Component : Object
     {
         public Transform transform { get { throw new NotImplementedException(); } }
         public GameObject gameObject { get { throw new NotImplementedException(); } }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Debug
+    public sealed partial class Debug
     {
         public static void LogWarning(object message) { }
         public static void LogError(object message) { }

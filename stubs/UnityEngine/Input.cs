@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Input
+    public sealed partial class Input
     {
         public static Vector3 acceleration { get { throw new NotImplementedException(); } }
     }

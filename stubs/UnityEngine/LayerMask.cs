@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public struct LayerMask
+    public partial struct LayerMask
     {
         public static int NameToLayer(string layerName) { throw new NotImplementedException(); }
     }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class Material : Object
+    public partial class Material : Object
     {
         public Color color { get { throw new NotImplementedException(); } set { } }
         public Texture mainTexture { get { throw new NotImplementedException(); } set { } }

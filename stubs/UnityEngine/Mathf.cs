@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public struct Mathf
+    public partial struct Mathf
     {
         public const float Deg2Rad = 0.0174532924f;
         public const float Rad2Deg = 57.29578f;

@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class MeshRenderer : Renderer { }
+    public partial class MeshRenderer : Renderer { }
 }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- object model ----------------
-    public class Object
+    public partial class Object
     {
         public string name { get { throw new NotImplementedException(); } set { } }
         public static Object Instantiate(Object original) { throw new NotImplementedException(); }

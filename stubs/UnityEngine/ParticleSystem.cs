@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class ParticleSystem : Component
+    public sealed partial class ParticleSystem : Component
     {
         public float startDelay { get { throw new NotImplementedException(); } set { } }
         public float startLifetime { get { throw new NotImplementedException(); } set { } }

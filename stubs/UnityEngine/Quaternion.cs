@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public struct Quaternion { }
+    public partial struct Quaternion { }
 }

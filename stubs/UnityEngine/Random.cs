@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Random
+    public sealed partial class Random
     {
         public static int Range(int min, int max) { throw new NotImplementedException(); }
         public static float Range(float min, float max) { throw new NotImplementedException(); }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- rendering / physics ----------------
-    public class Renderer : Component
+    public partial class Renderer : Component
     {
         public Material material { get { throw new NotImplementedException(); } set { } }
         public Bounds bounds { get { throw new NotImplementedException(); } }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
+    public sealed partial class RequireComponent : Attribute
     {
         public RequireComponent(Type requiredComponent) { }
     }

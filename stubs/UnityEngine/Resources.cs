@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Resources
+    public sealed partial class Resources
     {
         public static Object Load(string path) { throw new NotImplementedException(); }
         public static Object Load(string path, Type systemTypeInstance) { throw new NotImplementedException(); }

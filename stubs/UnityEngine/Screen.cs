@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Screen
+    public sealed partial class Screen
     {
         public static int height { get { throw new NotImplementedException(); } }
     }

@@ -5,5 +5,5 @@ namespace UnityEngine
 {
     // ---------------- attributes ----------------
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
+    public sealed partial class SerializeField : Attribute { }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class SystemInfo
+    public sealed partial class SystemInfo
     {
         public static int systemMemorySize { get { throw new NotImplementedException(); } }
     }

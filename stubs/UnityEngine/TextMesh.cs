@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class TextMesh : Component
+    public sealed partial class TextMesh : Component
     {
         public string text { get { throw new NotImplementedException(); } set { } }
     }

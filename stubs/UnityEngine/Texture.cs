@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class Texture : Object { }
+    public partial class Texture : Object { }
 }

@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class Texture2D : Texture { }
+    public sealed partial class Texture2D : Texture { }
 }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- runtime services ----------------
-    public sealed class Time
+    public sealed partial class Time
     {
         public static float deltaTime { get { throw new NotImplementedException(); } }
         public static float time { get { throw new NotImplementedException(); } }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public class Transform : Component
+    public partial class Transform : Component
     {
         public Vector3 position { get { throw new NotImplementedException(); } set { } }
         public Vector3 localPosition { get { throw new NotImplementedException(); } set { } }

@@ -4,7 +4,7 @@ using System.Collections;
 namespace UnityEngine
 {
     // ---------------- math ----------------
-    public struct Vector2
+    public partial struct Vector2
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }

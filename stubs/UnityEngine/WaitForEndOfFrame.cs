@@ -3,5 +3,5 @@ using System.Collections;
 
 namespace UnityEngine
 {
-    public sealed class WaitForEndOfFrame { }
+    public sealed partial class WaitForEndOfFrame { }
 }
