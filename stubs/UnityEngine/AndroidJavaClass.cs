@@ -1,10 +1,13 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: AndroidJavaClass (a Java class, for its static members).
 namespace UnityEngine
 {
+    /// <summary>
+    /// A Java class, for its static members.
+    /// </summary>
     public partial class AndroidJavaClass : AndroidJavaObject
     {
-        public AndroidJavaClass(string className) { }
+        public AndroidJavaClass(string className) : base(className)
+        {
+        }
     }
 }

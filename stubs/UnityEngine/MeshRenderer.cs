@@ -1,7 +1,10 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: MeshRenderer, a Renderer.
 namespace UnityEngine
 {
-    public partial class MeshRenderer : Renderer { }
+    /// <summary>
+    /// A renderer drawing a mesh; all it does is a Renderer's.
+    /// </summary>
+    public partial class MeshRenderer : Renderer
+    {
+    }
 }

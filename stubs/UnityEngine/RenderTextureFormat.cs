@@ -1,7 +1,8 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: the pixel format of a render texture.
 namespace UnityEngine
 {
-    public enum RenderTextureFormat { Default = 7 }
+    public enum RenderTextureFormat
+    {
+        Default = 7,
+    }
 }

@@ -1,9 +1,13 @@
+// Part of the Unity engine stand-in: marks a non-public field that Instantiate copies.
 using System;
-using System.Collections;
 
 namespace UnityEngine
 {
-    // ---------------- attributes ----------------
+    /// <summary>
+    /// A non-public field marked so is serialized: Instantiate copies it.
+    /// </summary>
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed partial class SerializeField : Attribute { }
+    public sealed partial class SerializeField : Attribute
+    {
+    }
 }

@@ -1,7 +1,22 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: Texture (a size).
 namespace UnityEngine
 {
-    public partial class Texture : Object { }
+    /// <summary>
+    /// An image of some size.
+    /// </summary>
+    public partial class Texture : Object
+    {
+        internal int m_Width;
+        internal int m_Height;
+
+        public int width
+        {
+            get { return m_Width; }
+        }
+
+        public int height
+        {
+            get { return m_Height; }
+        }
+    }
 }

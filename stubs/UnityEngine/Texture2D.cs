@@ -1,7 +1,117 @@
-using System;
-using System.Collections;
+// Part of the Unity engine stand-in: Texture2D (pixels, encoded as a real PNG).
+using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public sealed partial class Texture2D : Texture { }
+    /// <summary>
+    /// A texture of pixels; a new one is blank (transparent).
+    /// </summary>
+    public sealed partial class Texture2D : Texture
+    {
+        #region Members
+        private static uint[] s_CrcTable;
+        private Color[] m_Pixels;
+        #endregion Members
+
+        public Texture2D(int width, int height)
+        {
+            m_Width = width;
+            m_Height = height;
+            m_Pixels = new Color[width * height];
+        }
+
+        internal override Object CloneAsset()
+        {
+            Texture2D copy = (Texture2D)base.CloneAsset();
+            copy.m_Pixels = (Color[])m_Pixels.Clone();
+            return copy;
+        }
+
+        #region PNG
+        /// <summary>
+        /// A real PNG file (8-bit RGBA) of the texture's pixels.
+        /// </summary>
+        public byte[] EncodeToPNG()
+        {
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+
+            MemoryStream header = new MemoryStream();
+            WriteBigEndian(header, (uint)m_Width);
+            WriteBigEndian(header, (uint)m_Height);
+            header.Write(new byte[] { 8, 6, 0, 0, 0 }, 0, 5);
+            WriteChunk(png, "IHDR", header.ToArray());
+
+            MemoryStream compressed = new MemoryStream();
+            using (ZLibStream zlib = new ZLibStream(compressed, CompressionLevel.Optimal, true))
+            {
+                // PNG rows go from the top; Unity's pixel rows go from the bottom.
+                for (int y = m_Height - 1; y >= 0; y--)
+                {
+                    zlib.WriteByte(0);
+                    for (int x = 0; x < m_Width; x++)
+                    {
+                        Color pixel = m_Pixels[y * m_Width + x];
+                        zlib.WriteByte(ToByte(pixel.r));
+                        zlib.WriteByte(ToByte(pixel.g));
+                        zlib.WriteByte(ToByte(pixel.b));
+                        zlib.WriteByte(ToByte(pixel.a));
+                    }
+                }
+            }
+            WriteChunk(png, "IDAT", compressed.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static byte ToByte(float channel)
+        {
+            return (byte)Mathf.RoundToInt(Mathf.Clamp01(channel) * 255f);
+        }
+
+        private static void WriteChunk(Stream stream, string type, byte[] data)
+        {
+            byte[] typeBytes = System.Text.Encoding.ASCII.GetBytes(type);
+            WriteBigEndian(stream, (uint)data.Length);
+            stream.Write(typeBytes, 0, 4);
+            stream.Write(data, 0, data.Length);
+            uint crc = Crc32(Crc32(0xFFFFFFFFu, typeBytes), data) ^ 0xFFFFFFFFu;
+            WriteBigEndian(stream, crc);
+        }
+
+        private static void WriteBigEndian(Stream stream, uint value)
+        {
+            stream.WriteByte((byte)(value >> 24));
+            stream.WriteByte((byte)(value >> 16));
+            stream.WriteByte((byte)(value >> 8));
+            stream.WriteByte((byte)value);
+        }
+
+        /// <summary>
+        /// Feeds bytes to a running CRC-32 (the PNG one: polynomial 0xEDB88320).
+        /// </summary>
+        private static uint Crc32(uint crc, byte[] data)
+        {
+            if (s_CrcTable == null)
+            {
+                s_CrcTable = new uint[256];
+                for (uint n = 0; n < 256; n++)
+                {
+                    uint c = n;
+                    for (int k = 0; k < 8; k++)
+                    {
+                        c = (c & 1) != 0 ? 0xEDB88320u ^ (c >> 1) : c >> 1;
+                    }
+                    s_CrcTable[n] = c;
+                }
+            }
+            foreach (byte b in data)
+            {
+                crc = s_CrcTable[(crc ^ b) & 0xFF] ^ (crc >> 8);
+            }
+            return crc;
+        }
+        #endregion PNG
+    }
 }

@@ -1,7 +1,8 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: the pixel format of a texture.
 namespace UnityEngine
 {
-    public enum TextureFormat { ARGB32 = 5 }
+    public enum TextureFormat
+    {
+        ARGB32 = 5,
+    }
 }

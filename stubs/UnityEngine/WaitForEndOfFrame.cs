@@ -1,7 +1,10 @@
-using System;
-using System.Collections;
-
+// Part of the Unity engine stand-in: the coroutine instruction that waits for the end of the frame.
 namespace UnityEngine
 {
-    public sealed partial class WaitForEndOfFrame { }
+    /// <summary>
+    /// Yielded by a coroutine: resumes it at the end of the frame, after LateUpdate.
+    /// </summary>
+    public sealed partial class WaitForEndOfFrame
+    {
+    }
 }
