@@ -1,10 +1,46 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One piece of confetti. It holds the velocities its ConfettiMaker gives it when spawning; the
+/// maker moves it each frame and recycles it once it has fallen below its box.
+/// </summary>
 public class Confetti : MonoBehaviour
 {
+    #region Editor
+
+    /// <summary>
+    /// Whether the piece spins as it falls.
+    /// </summary>
     public bool m_UseRotation;
-    public Vector3 PositionVelocity { get { throw new NotImplementedException(); } set { } }
-    public float RotationVelocity { get { throw new NotImplementedException(); } set { } }
+
+    #endregion
+
+    #region Members
+
+    private Vector3 m_PositionVelocity;
+    private float m_RotationVelocity;
+
+    #endregion
+
+    #region Properties
+
+    /// <summary>
+    /// Fall velocity, in units per second.
+    /// </summary>
+    public Vector3 PositionVelocity
+    {
+        get { return m_PositionVelocity; }
+        set { m_PositionVelocity = value; }
+    }
+
+    /// <summary>
+    /// Spin around z, in degrees per second; used only with m_UseRotation.
+    /// </summary>
+    public float RotationVelocity
+    {
+        get { return m_RotationVelocity; }
+        set { m_RotationVelocity = value; }
+    }
+
+    #endregion
 }

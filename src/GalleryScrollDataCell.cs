@@ -1,8 +1,22 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
 
+/// <summary>
+/// One row of the gallery: the cell items shown side by side.
+/// </summary>
 public class GalleryScrollDataCell
 {
-    public List<GalleryScrollDataCellItem> CellItems { get { throw new NotImplementedException(); } }
+    #region Members
+
+    private List<GalleryScrollDataCellItem> m_CellItems = new List<GalleryScrollDataCellItem>();
+
+    #endregion
+
+    #region Properties
+
+    public List<GalleryScrollDataCellItem> CellItems
+    {
+        get { return m_CellItems; }
+    }
+
+    #endregion
 }
