@@ -1,7 +1,7 @@
-using System;
-using UnityEngine;
-
-/// Members inferred from TouchableObject's public virtual trio (never called through the interface).
+/// <summary>
+/// Receiver of the touches TouchManager hands out. Returning true from OnTouchBegan claims the
+/// finger: the receiver then gets its moves and its end.
+/// </summary>
 public interface ITouchable
 {
     bool OnTouchBegan(TouchEvent evt);

@@ -25,4 +25,8 @@ public class RecipeManager
     public void RemoveIngredientFromRecipe(string ingredientType, float quantity) { }
     public void LoadRecipe(string recipeName) { }
     public void ExitRecipe() { }
+
+    public int CurrentStepIndex { get { throw new NotImplementedException(); } }
+    public bool GoToNextStep() { throw new NotImplementedException(); }
+    public bool GoToPreviousStep() { throw new NotImplementedException(); }
 }
