@@ -65,6 +65,11 @@ namespace UnityEngine
             return m_GameObject.GetComponentsInChildren<T>();
         }
 
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
+        }
+
         public void SendMessage(string methodName, object value)
         {
             m_GameObject.SendMessage(methodName, value);

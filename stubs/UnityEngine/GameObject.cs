@@ -202,21 +202,29 @@ namespace UnityEngine
         /// </summary>
         public T[] GetComponentsInChildren<T>()
         {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        /// <summary>
+        /// The same, inactive objects included when includeInactive is true.
+        /// </summary>
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
             List<T> found = new List<T>();
-            CollectInChildren(found);
+            CollectInChildren(found, includeInactive);
             return found.ToArray();
         }
 
-        private void CollectInChildren<T>(List<T> found)
+        private void CollectInChildren<T>(List<T> found, bool includeInactive)
         {
-            if (!activeInHierarchy)
+            if (!includeInactive && !activeInHierarchy)
             {
                 return;
             }
             found.AddRange(GetComponents<T>());
             foreach (Transform child in transform.m_Children)
             {
-                child.gameObject.CollectInChildren(found);
+                child.gameObject.CollectInChildren(found, includeInactive);
             }
         }
 

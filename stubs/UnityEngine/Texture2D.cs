@@ -65,6 +65,70 @@ namespace UnityEngine
             return png.ToArray();
         }
 
+        /// <summary>
+        /// Loads a PNG (8-bit RGBA, as EncodeToPNG writes) into the texture, taking the image's size.
+        /// </summary>
+        public bool LoadImage(byte[] data)
+        {
+            MemoryStream compressed = new MemoryStream();
+            int width = 0, height = 0;
+            for (int at = 8; at + 8 <= data.Length; )
+            {
+                int length = (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
+                string type = System.Text.Encoding.ASCII.GetString(data, at + 4, 4);
+                if (type == "IHDR")
+                {
+                    width = (data[at + 8] << 24) | (data[at + 9] << 16) | (data[at + 10] << 8) | data[at + 11];
+                    height = (data[at + 12] << 24) | (data[at + 13] << 16) | (data[at + 14] << 8) | data[at + 15];
+                    if (data[at + 16] != 8 || data[at + 17] != 6)
+                    {
+                        return false;
+                    }
+                }
+                else if (type == "IDAT")
+                {
+                    compressed.Write(data, at + 8, length);
+                }
+                at += length + 12;
+            }
+
+            byte[] rows = new byte[height * (width * 4 + 1)];
+            compressed.Position = 0;
+            using (ZLibStream zlib = new ZLibStream(compressed, CompressionMode.Decompress))
+            {
+                zlib.ReadExactly(rows, 0, rows.Length);
+            }
+
+            m_Width = width;
+            m_Height = height;
+            m_Pixels = new Color[width * height];
+            int stride = width * 4;
+            byte[] previous = new byte[stride];
+            for (int row = 0; row < height; row++)
+            {
+                int filter = rows[row * (stride + 1)];
+                byte[] line = new byte[stride];
+                for (int i = 0; i < stride; i++)
+                {
+                    int left = i >= 4 ? line[i - 4] : 0, up = previous[i], corner = i >= 4 ? previous[i - 4] : 0;
+                    int predicted = filter == 1 ? left : filter == 2 ? up : filter == 3 ? (left + up) / 2 : filter == 4 ? Paeth(left, up, corner) : 0;
+                    line[i] = (byte)(rows[row * (stride + 1) + 1 + i] + predicted);
+                }
+                for (int x = 0; x < width; x++)
+                {
+                    m_Pixels[(height - 1 - row) * width + x] = new Color(line[x * 4] / 255f, line[x * 4 + 1] / 255f, line[x * 4 + 2] / 255f, line[x * 4 + 3] / 255f);
+                }
+                previous = line;
+            }
+            return true;
+        }
+
+        private static int Paeth(int a, int b, int c)
+        {
+            int p = a + b - c, pa = System.Math.Abs(p - a), pb = System.Math.Abs(p - b), pc = System.Math.Abs(p - c);
+            return pa <= pb && pa <= pc ? a : pb <= pc ? b : c;
+        }
+
         private static byte ToByte(float channel)
         {
             return (byte)Mathf.RoundToInt(Mathf.Clamp01(channel) * 255f);
