@@ -63,7 +63,7 @@ public class FlowManager : MonoBehaviour
         { "PREVIOUS_STEP",              new FlowAction(null, false, STEP_NAVIGATION_KEY, PREVIOUS_STEP) },
         { "GO_TO_PAUSE_POPUP",          new FlowAction("PausePopupView", true) },
         { "GO_TO_KIDGALLERY",           new FlowAction("CustomGalleryView", true, "GalleryVersionKey", "KidGalleryVersion") },
-        { "GO_TO_RECIPE_CARD",          new FlowAction("CustomFinalStepView", true) },
+        { "OPEN_GALLERY_ITEM",          new FlowAction("CustomFinalStepView", true) },
         { "GO_TO_PARENT_PAGE",          new FlowAction("CustomParentPageView", true) },
         { "GO_TO_PHOTO_LIBRARY_POPUP",  new FlowAction("PhotoLibraryPopupView", true) },
     };
