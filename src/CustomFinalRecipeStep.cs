@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Security;
-using UnityEngine;
 
+/// <summary>
+/// Final recipe card of the fruit pops, whose texts merge the fruits cut and the liquids added.
+/// </summary>
 public class CustomFinalRecipeStep : FinalRecipeStep
 {
-    public CustomFinalRecipeStep(SecurityElement child) : base(child) { }
+    public CustomFinalRecipeStep(SecurityElement child) : base(child)
+    {
+    }
 }

@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Security;
-using UnityEngine;
 
+/// <summary>
+/// Step where the player eats the step's dessert (its "Dessert" component).
+/// </summary>
 public class EatRecipeStep : RecipeStep
 {
-    public EatRecipeStep(SecurityElement child) : base(child) { }
+    public EatRecipeStep(SecurityElement child) : base(child)
+    {
+    }
 }

@@ -1,11 +1,35 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Security;
 using UnityEngine;
 
-/// PLACEHOLDER NAME: value type of RecipeManager.Instance.Ingredients (never named in the files).
+/// <summary>
+/// An ingredient of the game's ingredient data: its tint (the colour it gives a mixture) and the
+/// unit it is measured in unless a recipe says otherwise.
+/// </summary>
 public class Ingredient
 {
-    public Color Tint { get { throw new NotImplementedException(); } }
+    #region Members
+
+    private Color m_Tint;
+    private BakingEnums.eIngredientUnit m_Unit;
+
+    #endregion
+
+    public Ingredient(Color tint, BakingEnums.eIngredientUnit unit)
+    {
+        m_Tint = tint;
+        m_Unit = unit;
+    }
+
+    #region Properties
+
+    public Color Tint
+    {
+        get { return m_Tint; }
+    }
+
+    public BakingEnums.eIngredientUnit Unit
+    {
+        get { return m_Unit; }
+    }
+
+    #endregion
 }

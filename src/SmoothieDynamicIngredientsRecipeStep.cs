@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Security;
-using UnityEngine;
 
+/// <summary>
+/// Chosen-ingredients step of the smoothie: the chosen ingredients are layered in the blender.
+/// </summary>
 public class SmoothieDynamicIngredientsRecipeStep : AddDynamicIngredientsRecipeStep
 {
-    public SmoothieDynamicIngredientsRecipeStep(SecurityElement child) : base(child) { }
+    public SmoothieDynamicIngredientsRecipeStep(SecurityElement child) : base(child)
+    {
+    }
 }

@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.Security;
-using UnityEngine;
 
+/// <summary>
+/// Transfer of the smoothie from the blender ("BowlFrom") to the glass ("BowlTo").
+/// </summary>
 public class SmoothieTransferRecipeStep : BowlTransferRecipeStep
 {
-    public SmoothieTransferRecipeStep(SecurityElement child) : base(child) { }
+    public SmoothieTransferRecipeStep(SecurityElement child) : base(child)
+    {
+    }
 }
