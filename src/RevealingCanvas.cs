@@ -167,6 +167,8 @@ public class RevealingCanvas : TouchableCanvas
 		// ended.
 		m_LastPosition = null;
 		if (touchHandled) {
+			// A new stroke starts where it is touched, not where the last one ended.
+			m_LastTouchPosition = CameraManager.Instance.MainCamera.ScreenToWorldPoint(new Vector3(evt.position.x, evt.position.y, 0.0F));
 			UpdateCanvasEvaluation(evt.position);
 		}
 		
