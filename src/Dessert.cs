@@ -31,7 +31,8 @@ public class Dessert : RecipeItem
     }
 
     /// <summary>
-    /// The assemble controller on this dessert or one of its children (null when it has none).
+    /// The assemble controller on this dessert or one of its children, active or not (null when it
+    /// has none).
     /// </summary>
     public AssembleController AssembleController
     {
@@ -39,7 +40,7 @@ public class Dessert : RecipeItem
         {
             if (m_AssembleController == null)
             {
-                m_AssembleController = GetComponentInChildren<AssembleController>();
+                m_AssembleController = FindAssembleController(transform);
             }
             return m_AssembleController;
         }
@@ -73,6 +74,21 @@ public class Dessert : RecipeItem
         {
             Copy();
         }
+    }
+    #endregion
+
+    #region Private methods
+    /// <summary>
+    /// Depth-first search from the root, inactive children included.
+    /// </summary>
+    private static AssembleController FindAssembleController(Transform root)
+    {
+        AssembleController controller = root.GetComponent<AssembleController>();
+        for (int i = 0; controller == null && i < root.childCount; ++i)
+        {
+            controller = FindAssembleController(root.GetChild(i));
+        }
+        return controller;
     }
     #endregion
 }

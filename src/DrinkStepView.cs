@@ -73,14 +73,13 @@ public class DrinkStepView<T> : RecipeStepView<T>, ITouchable where T : DrinkRec
 
     #region Step
     /// <summary>
-    /// The step's dessert is shown at the dessert anchor.
+    /// The step's dessert (looked up among the recipe's items) is shown at the dessert anchor.
     /// </summary>
     protected override void OnStepViewLoaded(Dictionary<string, object> parameters)
     {
         base.OnStepViewLoaded(parameters);
 
         m_Dessert = RecipeManager.Instance.GetRecipeItem(m_RecipeStep.RecipeStepDessert(string.Empty));
-        m_Mixture = m_Dessert.GetComponentInChildren<DynamicLiquidMixture>();
         RegisterRecipeItem(m_Dessert, m_DessertAnchor.position, m_DessertAnchor.localScale);
     }
 
@@ -88,6 +87,8 @@ public class DrinkStepView<T> : RecipeStepView<T>, ITouchable where T : DrinkRec
     {
         base.OnStepStarted();
 
+        // Looked up once the drink is shown (lookups skip inactive objects).
+        m_Mixture = m_Dessert.GetComponentInChildren<DynamicLiquidMixture>();
         m_IsDrinkingEnabled = true;
         if (m_TouchableComponent == null)
         {

@@ -47,12 +47,16 @@ public class FruitPopMold : Bowl
 
     #region Public methods
     /// <summary>
-    /// The stick sprites placed on the mold's stick anchors (the first child of each anchored item).
+    /// The stick sprites placed on the mold's stick anchors (the first child of each anchored item),
+    /// whether the mold is shown or not.
     /// </summary>
     public List<BudgeSprite> GetStick()
     {
+        List<RecipeItemAnchor> anchors = new List<RecipeItemAnchor>();
+        CollectAnchors(transform, anchors);
+
         List<BudgeSprite> sticks = new List<BudgeSprite>();
-        foreach (RecipeItemAnchor anchor in GetComponentsInChildren<RecipeItemAnchor>())
+        foreach (RecipeItemAnchor anchor in anchors)
         {
             if (anchor.AnchorType == STICK_ANCHOR_ID && !anchor.IsAvailable && anchor.Item != null)
             {
@@ -93,6 +97,22 @@ public class FruitPopMold : Bowl
     {
         RecipeItem bowl;
         return RecipeManager.Instance.BowlsInRecipe.TryGetValue(step.RecipeStepBowl(string.Empty), out bowl) && bowl == this;
+    }
+
+    /// <summary>
+    /// The anchors in the hierarchy, depth first, inactive children included.
+    /// </summary>
+    private static void CollectAnchors(Transform root, List<RecipeItemAnchor> anchors)
+    {
+        RecipeItemAnchor anchor = root.GetComponent<RecipeItemAnchor>();
+        if (anchor != null)
+        {
+            anchors.Add(anchor);
+        }
+        for (int i = 0; i < root.childCount; ++i)
+        {
+            CollectAnchors(root.GetChild(i), anchors);
+        }
     }
     #endregion
 }
