@@ -28,6 +28,29 @@ namespace UnityEngine
             return copy;
         }
 
+        /// <summary>
+        /// Sets the colour of one pixel (x from the left, y from the bottom).
+        /// </summary>
+        public void SetPixel(int x, int y, Color color)
+        {
+            m_Pixels[y * m_Width + x] = color;
+        }
+
+        /// <summary>
+        /// The colour of one pixel (x from the left, y from the bottom).
+        /// </summary>
+        public Color GetPixel(int x, int y)
+        {
+            return m_Pixels[y * m_Width + x];
+        }
+
+        /// <summary>
+        /// Uploads the pixels set since the last call: the stand-in draws nothing, so there is nothing to upload.
+        /// </summary>
+        public void Apply()
+        {
+        }
+
         #region PNG
         /// <summary>
         /// A real PNG file (8-bit RGBA) of the texture's pixels.
