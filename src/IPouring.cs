@@ -1,11 +1,10 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-
+/// <summary>
+/// Something poured by tilting the device: PouringTilt begins the pour every frame the device is
+/// tilted past its threshold and pauses it every frame it is not.
+/// </summary>
 public interface IPouring
 {
     void BeginPouring();
     void PausePouring();
-    /// Implemented by TiltableIngredientObject, never called through the interface.
     bool IsPouring();
 }
