@@ -4,6 +4,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
+/// Non-generic view bound to AddIngredientsRecipeStep.
+/// </summary>
+public class AddIngredientsStepView : AddIngredientsStepView<AddIngredientsRecipeStep>
+{
+}
+
+/// <summary>
 /// View for a step where the player drags ingredients into the step's bowl; the step finishes once
 /// every ingredient object has finished its animation.
 /// </summary>
