@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Add step where the player picks the ingredients from the tray, one at a time: the step's
 /// ingredients fill the tray, the picked one slides in, is dragged and poured into the bowl like any
-/// ingredient object, then slides out, and the tray opens again. Each poured ingredient counts in
-/// the recipe.
+/// ingredient object (into the bowl, the recipe and the step), then slides out, and the tray opens
+/// again.
 /// </summary>
 public class AddDynamicIngredientsStepView<T> : AddIngredientsStepView<T>, ITrayListener where T : AddDynamicIngredientsRecipeStep
 {
@@ -110,14 +110,10 @@ public class AddDynamicIngredientsStepView<T> : AddIngredientsStepView<T>, ITray
     }
 
     /// <summary>
-    /// The picked ingredient is poured: it counts in the recipe and slides out.
+    /// The picked ingredient is poured: it slides out.
     /// </summary>
     protected override void OnIngredientAnimationOver(IngredientObject ingredientObject)
     {
-        RecipeIngredient ingredient = ingredientObject.RecipeIngredient;
-        float quantity = (ingredient.QuantityUnit == BakingEnums.eIngredientUnit.UNIT) ? 1f : ingredient.Quantity;
-        RecipeManager.Instance.AddIngredientToRecipe(ingredient.IngredientType, quantity, ingredient.QuantityUnit);
-
         InactivityManager.Instance.RemoveInactivityObject(ingredientObject.gameObject);
         m_ItemPositionner.HideSingleItem(ingredientObject);
     }

@@ -198,8 +198,8 @@ public class ChooseIngredientStepView<T> : RecipeStepView<T> where T : ChooseIng
     #region Protected Methods
 
     /// <summary>
-    /// The chosen ingredient is in the bowl: it counts in the recipe and in the step, and the step
-    /// finishes.
+    /// The chosen ingredient is in the bowl and the recipe (it put itself there): it counts in the
+    /// step's items, and the step finishes.
     /// </summary>
     protected virtual void OnIngredientChosen(IngredientObject ingredientObject)
     {
@@ -208,7 +208,6 @@ public class ChooseIngredientStepView<T> : RecipeStepView<T> where T : ChooseIng
 
         RecipeIngredient recipeIngredient = ingredientObject.RecipeIngredient;
         float quantity = GetQuantity(recipeIngredient);
-        RecipeManager.Instance.AddIngredientToRecipe(recipeIngredient.IngredientType, quantity, recipeIngredient.QuantityUnit);
         m_RecipeStep.AddItem(recipeIngredient.IngredientType, quantity);
 
         InactivityManager.Instance.StopAllInactivityObjects();

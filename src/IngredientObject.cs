@@ -332,9 +332,9 @@ public class IngredientObject : RecipeItem
     }
 
     /// <summary>
-    /// Puts the object's ingredient into the bowl and into the step's added ingredients: one unit for
-    /// an ingredient counted in units (one object per unit), the whole quantity otherwise. What the
-    /// object already put in is not added twice.
+    /// Puts the object's ingredient into the bowl, into the recipe's ingredients and into the step's
+    /// added ingredients: one unit for an ingredient counted in units (one object per unit), the
+    /// whole quantity otherwise. What the object already put in is not added twice.
     /// </summary>
     protected virtual void AddIngredientToContainer(bool isTransfer)
     {
@@ -347,6 +347,7 @@ public class IngredientObject : RecipeItem
 
         m_AddedQuantity = quantity;
         m_Bowl.AddIngredient(m_IngredientType, quantityToAdd, isTransfer);
+        RecipeManager.Instance.AddIngredientToRecipe(m_IngredientType, quantityToAdd, m_RecipeIngredient.QuantityUnit);
 
         if (m_RecipeStep != null)
         {
