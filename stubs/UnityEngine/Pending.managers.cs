@@ -1,0 +1,14 @@
+// Engine members needed by the managers and UI widgets (branch managers), declared for the engine work.
+using System;
+
+namespace UnityEngine
+{
+    public sealed partial class Time
+    {
+        /// <summary>
+        /// Seconds of frames run since the engine started, not scaled by timeScale (so it keeps running
+        /// while the game is paused); the host's clock, not the wall clock.
+        /// </summary>
+        public static float realtimeSinceStartup { get { throw new NotImplementedException(); } }
+    }
+}
