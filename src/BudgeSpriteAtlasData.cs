@@ -2,8 +2,11 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// Loaded with Resources.Load(..., typeof(BudgeSpriteAtlasData)) as BudgeSpriteAtlasData => a UnityEngine.Object.
+/// <summary>
+/// A sprite atlas: its sprites, by index. An asset, loaded with
+/// Resources.Load(path, typeof(BudgeSpriteAtlasData)).
+/// </summary>
 public class BudgeSpriteAtlasData : UnityEngine.Object
 {
-    public List<BudgeSpriteData> SpriteDataList;
+    public List<BudgeSpriteData> SpriteDataList = new List<BudgeSpriteData>();
 }

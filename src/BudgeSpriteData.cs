@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// PLACEHOLDER NAME: element type of BudgeSpriteAtlasData.SpriteDataList (never named in the files).
+/// <summary>
+/// One sprite of a BudgeSpriteAtlasData.
+/// </summary>
 public class BudgeSpriteData
 {
     public string name;

@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// Name = property name ScrollItemController.ScrollData (type never written in the files).
+/// <summary>
+/// The items of a scroll list, in order.
+/// </summary>
 public class ScrollData
 {
-    public List<ScrollDataItem> m_ComponentList;
+    public List<ScrollDataItem> m_ComponentList = new List<ScrollDataItem>();
 }

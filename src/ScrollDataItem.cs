@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// One item of a scroll list: its id and the object laid out for it.
+/// </summary>
 public class ScrollDataItem
 {
     public string m_ItemId;

@@ -11,4 +11,12 @@ namespace UnityEngine
         /// </summary>
         public static float realtimeSinceStartup { get { throw new NotImplementedException(); } }
     }
+
+    public partial struct Mathf
+    {
+        public static float Max(float a, float b) { throw new NotImplementedException(); }
+        public static float Sign(float f) { throw new NotImplementedException(); }
+        public static int RoundToInt(float f) { throw new NotImplementedException(); }
+        public static int Clamp(int value, int min, int max) { throw new NotImplementedException(); }
+    }
 }
