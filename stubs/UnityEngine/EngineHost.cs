@@ -22,6 +22,7 @@ namespace UnityEngine
 
         /// <summary>Game time in seconds, kept in double so that sums of frames land on round values.</summary>
         internal static double s_Time;
+        internal static double s_RealTime;
         internal static float s_DeltaTime;
         internal static float s_TimeScale = 1f;
         private static int s_FrameCount;
@@ -67,6 +68,7 @@ namespace UnityEngine
             Coroutine.StopEverything();
             s_PendingDestroys.Clear();
             s_Time = 0.0;
+            s_RealTime = 0.0;
             s_DeltaTime = 0f;
             s_TimeScale = 1f;
             s_FrameCount = 0;
@@ -86,6 +88,7 @@ namespace UnityEngine
             s_AfterEndOfFrame = false;
             s_DeltaTime = deltaTime * s_TimeScale;
             s_Time += s_DeltaTime;
+            s_RealTime += deltaTime;
 
             RunStarts();
             foreach (MonoBehaviour behaviour in SceneBehaviours())

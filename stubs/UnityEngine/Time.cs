@@ -23,6 +23,14 @@ namespace UnityEngine
         }
 
         /// <summary>
+        /// Seconds of frames run since the engine started (or was reset), not scaled by timeScale.
+        /// </summary>
+        public static float realtimeSinceStartup
+        {
+            get { return (float)EngineHost.s_RealTime; }
+        }
+
+        /// <summary>
         /// How fast game time runs (0 stops it).
         /// </summary>
         public static float timeScale
