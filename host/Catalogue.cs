@@ -12,6 +12,7 @@ public static partial class Catalogue
 
     public static void Register()
     {
+        RegisterViews();
         RegisterItems();
     }
 

@@ -14,6 +14,13 @@ public static class PrefabBuilder
 {
     public const float ITEM_SIZE = 60f;
     private const int MAX_DEPTH = 3;
+    private const int COLUMNS = 11;
+
+    /// <summary>
+    /// The next free place of the prefab being built: a grid along the bottom of the screen, so that the
+    /// middle stays free for the scene's items.
+    /// </summary>
+    private static int s_Slot;
 
     /// <summary>
     /// Registers a prefab of one component type under a resource path; configure adjusts it after wiring.
@@ -28,6 +35,7 @@ public static class PrefabBuilder
         string name = path.Substring(path.LastIndexOf('/') + 1);
         Resources.Register(path, () =>
         {
+            s_Slot = 0;
             Component main = Build(type, name, null);
             if (configure != null)
             {
@@ -70,7 +78,6 @@ public static class PrefabBuilder
 
     private static void Wire(Component owner, int depth)
     {
-        int slot = 0;
         foreach (FieldInfo field in SerializedFields(owner.GetType()))
         {
             if (field.GetValue(owner) is object current && !(current is IList list && list.Count == 0))
@@ -81,7 +88,7 @@ public static class PrefabBuilder
             Type fieldType = field.FieldType;
             Type element = fieldType.IsArray ? fieldType.GetElementType()
                 : fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>) ? fieldType.GetGenericArguments()[0] : null;
-            object value = Make(element ?? fieldType, owner, field.Name, depth, ref slot);
+            object value = Make(element ?? fieldType, owner, field.Name, depth);
             if (value == null)
             {
                 continue;
@@ -103,7 +110,7 @@ public static class PrefabBuilder
         }
     }
 
-    private static object Make(Type type, Component owner, string fieldName, int depth, ref int slot)
+    private static object Make(Type type, Component owner, string fieldName, int depth)
     {
         string name = fieldName.StartsWith("m_") ? fieldName.Substring(2) : fieldName;
 
@@ -137,8 +144,8 @@ public static class PrefabBuilder
 
         GameObject child = new GameObject(name);
         child.transform.parent = owner.transform;
-        child.transform.localPosition = new Vector3((slot % 8) * ITEM_SIZE * 1.5f - 5f * ITEM_SIZE, -(slot / 8) * ITEM_SIZE * 1.5f, 0f);
-        slot++;
+        child.transform.position = new Vector3((s_Slot % COLUMNS) * ITEM_SIZE * 1.5f - 450f, (s_Slot / COLUMNS) * ITEM_SIZE * 1.5f - 330f, 0f);
+        s_Slot++;
 
         if (type == typeof(GameObject))
         {
@@ -166,7 +173,7 @@ public static class PrefabBuilder
         {
             foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if ((field.IsPublic && !field.IsNotSerialized) || field.GetCustomAttribute<SerializeField>() != null)
+                if ((field.IsPublic && field.GetCustomAttribute<NonSerializedAttribute>() == null) || field.GetCustomAttribute<SerializeField>() != null)
                 {
                     yield return field;
                 }

@@ -5,6 +5,7 @@ using UnityEngine;
 /// <summary>
 /// One item of a scroll list: its id and the object laid out for it.
 /// </summary>
+[Serializable]
 public class ScrollDataItem
 {
     public string m_ItemId;

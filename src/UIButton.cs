@@ -147,10 +147,11 @@ public class UIButton : Subject, ITouchable
 
     #region Private Methods
     /// <summary>
-    /// Whether a world position lies over the button's enabled collider (x and y only).
+    /// Whether a touch's screen position lies over the button's enabled collider (x and y only).
     /// </summary>
-    private bool IsOver(Vector2 position)
+    private bool IsOver(Vector2 screenPosition)
     {
+        Vector3 position = CameraManager.Instance.MainCamera.ScreenToWorldPoint(new Vector3(screenPosition.x, screenPosition.y, 0f));
         Collider buttonCollider = GetComponent<Collider>();
         if (buttonCollider == null || !buttonCollider.enabled)
         {
