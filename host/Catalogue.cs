@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The prefabs the game loads, as blank placeholders wired as the game's prefabs would be
-/// (see PrefabBuilder): the views the flow opens and the items of the recipes.
+/// (see PrefabBuilder): the views the flow opens and the items of the recipes, each area in a file of its own.
 /// </summary>
 public static partial class Catalogue
 {
@@ -13,20 +13,21 @@ public static partial class Catalogue
     public static void Register()
     {
         RegisterViews();
-        RegisterItems();
+        RegisterIngredientParts();
+        RegisterPaintingParts();
+        RegisterApplianceParts();
+        RegisterEndOfRecipeParts();
     }
 
-    private static void RegisterItems()
-    {
-        foreach (string bowl in new[] { "MixingBowl", "ChocolateBowl", "Saucepan", "SaucerPan", "SquarePan", "Blender", "Glass" })
-        {
-            PrefabBuilder.Register<Bowl>(SCENE + "Bowl/" + bowl);
-        }
-        PrefabBuilder.Register<FruitPopMold>(SCENE + "Bowl/FruitPopMold");
-        PrefabBuilder.Register<CakePop>(SCENE + "Dessert/CakePop");
-        PrefabBuilder.Register<CakePopZoomIn>(SCENE + "Dessert/CakePopZoomIn");
-        PrefabBuilder.Register<CakePopBouquet>(SCENE + "Dessert/CakePopBouquet");
-        PrefabBuilder.Register<Dessert>(SCENE + "Dessert/CandyApple");
-        PrefabBuilder.Register<FruitPop>(SCENE + "Dessert/FruitPop");
-    }
+    /// <summary>Bowls, ingredients, mixing and cutting tools, trays (Catalogue.Ingredients.cs).</summary>
+    static partial void RegisterIngredientParts();
+
+    /// <summary>Canvases, revealing tools, appliance buttons (Catalogue.Painting.cs).</summary>
+    static partial void RegisterPaintingParts();
+
+    /// <summary>Desserts, ovens, freezers, dipping, assembling, transfer, drink (Catalogue.Appliances.cs).</summary>
+    static partial void RegisterApplianceParts();
+
+    /// <summary>Payoff, recipe card, gallery, parent page, settings (Catalogue.EndOfRecipe.cs).</summary>
+    static partial void RegisterEndOfRecipeParts();
 }

@@ -36,6 +36,24 @@ public abstract class GameTest : IDisposable
         Assert.Empty(EngineHost.Exceptions);
     }
 
+    /// <summary>
+    /// From the main menu, picks the recipe as the menu does and opens its step of the given index, as
+    /// the flow opens the current step once the menu has closed. Gives the step's view.
+    /// </summary>
+    protected static View StartAtStep(string recipe, int stepIndex)
+    {
+        GameScene.Start();
+        RecipeManager.Instance.LoadRecipe(recipe);
+        for (int i = 0; i < stepIndex; i++)
+        {
+            RecipeManager.Instance.GoToNextStep();
+        }
+        Run(4f);
+        View view = UnityEngine.Object.FindObjectOfType(typeof(View)) as View;
+        Assert.Equal(View.eStateId.OPENED, view.State);
+        return view;
+    }
+
     protected static bool Logged(string text)
     {
         return EngineHost.Log.Any(line => line.Contains(text));
