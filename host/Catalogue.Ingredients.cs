@@ -1,13 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
+/// <summary>
+/// Bowls, ingredient objects, special ingredients, mixing and cutting tools, the cuttable and droppable
+/// fruits, and the scene setups of the ingredient, mixing and cutting step views.
+/// </summary>
 public static partial class Catalogue
 {
+    public static readonly string[] FRUITS = { "Strawberry", "Banana", "Blueberry", "Raspberry", "Cherry", "Pineapple" };
+    public static readonly string[] STICKS = { "StickPink", "StickBlue", "StickGreen" };
+
     static partial void RegisterIngredientParts()
     {
-        foreach (string bowl in new[] { "MixingBowl", "ChocolateBowl", "Saucepan", "SaucerPan", "SquarePan", "Blender", "Glass" })
+        Bowl<Bowl, ScalableMixture>("MixingBowl", "CakeMix");
+        Bowl<Bowl, ScalableMixture>("ChocolateBowl");
+        Bowl<Bowl, ScalableMixture>("Saucepan", "Sugar");
+        Bowl<Bowl, SaucerPanMixtureCrispySquare>("SaucerPan", "Cereal");
+        Bowl<Bowl, ScalableMixture>("SquarePan");
+        Bowl<Bowl, ScalableMixture>("Blender");
+        Bowl<Bowl, GlassMixture>("Glass");
+        Bowl<FruitPopMold, FruitPopLiquidMixture>("FruitPopMold");
+
+        foreach (string name in new[] { "CakeMix", "Milk", "Sugar", "CornSyrup", "Cereal", "Spinach" })
         {
-            PrefabBuilder.Register<Bowl>(SCENE + "Bowl/" + bowl);
+            Ingredient<TiltableIngredientObject>(name);
         }
-        PrefabBuilder.Register<FruitPopMold>(SCENE + "Bowl/FruitPopMold");
+        foreach (string name in new[] { "RedFoodColoring", "Chia", "Flax", "Hazelnut", "Honey", "PeanutButter", "WhiteChocolate", "MilkChocolate", "DarkChocolate" })
+        {
+            Ingredient<UnitTiltableIngredientObject>(name);
+        }
+        foreach (string name in new[] { "OrangeJuice", "AppleJuice", "Yogurt" })
+        {
+            Ingredient<JuiceIngredientObject>(name);
+        }
+        Ingredient<TappableIngredientObject>("Egg", egg => egg.m_NumberOfTap = 2);
+        Ingredient<TappableIngredientObject>("RedApple", apple => apple.m_NumberOfTap = 1);
+        Ingredient<TappableIngredientObject>("GreenApple", apple => apple.m_NumberOfTap = 1);
+        foreach (string name in new[] { "Butter", "Marshmallow" })
+        {
+            Ingredient<MeltingTiltableIngredientObject>(name, melting =>
+            {
+                melting.m_FallingAnimationName = "Fall";
+                melting.m_FallingAnimation.AddClip("Fall", 1f);
+            });
+            PrefabBuilder.Register<MeltingSpecialIngredient>(SCENE + "SpecialIngredient/" + name);
+        }
+        PrefabBuilder.Register<TiltHint>(SCENE + "Hints/TiltHint", hint => PrefabBuilder.MakeSolid(hint.gameObject));
+
+        MixingTool<MixingTool>("Whisk");
+        MixingTool<MixingTool>("WoodenSpoon");
+        MixingTool<AutomaticMixingTool>("BlenderMotor");
+
+        View<MixingStepView>("MixingStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 3, setup =>
+        {
+            setup.m_BowlAnchor.position = new Vector3(0f, -50f, 0f);
+            setup.m_MixToolStartAnchor.position = new Vector3(-350f, 150f, 0f);
+        }));
+        foreach (string stick in STICKS)
+        {
+            Resources.Register(SCENE + "Stick/" + stick, () =>
+            {
+                GameObject item = new GameObject(stick);
+                PrefabBuilder.MakeSolid(PrefabBuilder.Build(typeof(BudgeSprite), "Sprite", item.transform).gameObject, 20f);
+                return item;
+            });
+        }
+        View<AddToAnchorsStepView>("AddToAnchorsStepView", view =>
+        {
+            view.m_ContainerAnchor.position = new Vector3(0f, 0f, 0f);
+            Tray(view, STICKS);
+        });
+        View<ChooseIngredientStepView>("ChooseIngredientStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 1, setup =>
+        {
+            setup.m_BowlAnchor.position = new Vector3(200f, -50f, 0f);
+            setup.m_IngredientAnchors[0].position = new Vector3(-350f, -150f, 0f);
+            setup.m_IngredientAnchors.Add(Anchor(setup, "IngredientAnchor1", new Vector3(-150f, -150f, 0f)));
+        }));
+        foreach (string fruit in FRUITS)
+        {
+            PrefabBuilder.Register<SlicingSequence>(SCENE + "IngredientObject/Cuttable/" + fruit, cuttable => PrefabBuilder.MakeSolid(cuttable.gameObject, 100f));
+            PrefabBuilder.Register<DroppableIngredient>(SCENE + "IngredientObject/Droppable/" + fruit, droppable => droppable.m_ParticleSystems[0].transform.localPosition = Vector3.zero);
+        }
+        Knife<RegularKnife>("RegularKnife", knife =>
+        {
+            knife.m_ToolObject.localPosition = Vector3.zero;
+            knife.m_Displacement = new Vector3(10f, 0f, 0f);
+        });
+        Knife<FineKnife>("FineKnife", null);
+        View<FruitPopIngredientCuttingStepView>("FruitPopIngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
+        View<IngredientCuttingStepView>("IngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
+        View<AddDynamicIngredientsStepView<AddDynamicIngredientsRecipeStep>>("AddDynamicIngredientsStepView", view => DynamicView(view, view.m_SceneSetups));
+        View<SmoothieDynamicIngredientsStepView>("SmoothieDynamicIngredientsStepView", view => DynamicView(view, view.m_SceneSetups));
+        View<AddIngredientsStepView>("AddIngredientsStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 2, AddLayout));
+    }
+
+    private static void AddLayout(AddIngredientsSceneSetup setup)
+    {
+        setup.m_IngredientAnchor.position = new Vector3(-250f, -150f, 0f);
+        setup.m_BowlAnchor.position = new Vector3(200f, -50f, 0f);
+        setup.m_SlideBowlInOut = true;
+    }
+
+    private static Transform Anchor(Component owner, string name, Vector3 position)
+    {
+        Transform anchor = new GameObject(name).transform;
+        anchor.parent = owner.transform;
+        anchor.position = position;
+        return anchor;
+    }
+
+    /// <summary>
+    /// A cake pop's stick anchor, where the add-to-anchors step puts a stick.
+    /// </summary>
+    private static void StickAnchor(RecipeItemAnchor anchor)
+    {
+        Set(anchor, "m_AnchorType", "StickAnchor");
+        anchor.transform.localPosition = new Vector3(0f, -60f, 0f);
+        anchor.GetComponent<BoxCollider>().size = new Vector3(PrefabBuilder.ITEM_SIZE, PrefabBuilder.ITEM_SIZE, 1f);
+    }
+
+    /// <summary>
+    /// A view's tray at the top of the screen, holding the given items (each with its touchable).
+    /// </summary>
+    private static TrayController Tray(Component view, params string[] items)
+    {
+        TrayController tray = (TrayController)PrefabBuilder.Build(typeof(TrayController), "Tray", view.transform);
+        tray.transform.position = new Vector3(-300f, 300f, 0f);
+        for (int i = 0; i < items.Length; i++)
+        {
+            GameObject item = new GameObject(items[i]);
+            item.transform.parent = tray.transform;
+            item.transform.localPosition = new Vector3(i * 120f, 0f, 0f);
+            PrefabBuilder.MakeSolid(item, 100f);
+            item.AddComponent<TouchableObject>();
+            item.AddComponent<ItemContainer>().m_ItemId = items[i];
+        }
+        return tray;
+    }
+
+    /// <summary>
+    /// Registers a step view again, with its listeners, configured for its items.
+    /// </summary>
+    private static void View<T>(string name, Action<T> configure) where T : Component
+    {
+        Type[] types = STEP_VIEWS[name];
+        PrefabBuilder.Register(types[0], VIEWS + name, main =>
+        {
+            for (int i = 1; i < types.Length; i++)
+            {
+                main.gameObject.AddComponent(types[i]);
+            }
+            configure((T)main);
+        });
+    }
+
+    /// <summary>
+    /// A view's scene setups, one for each scene setup index the recipes use, laid out alike.
+    /// </summary>
+    private static T[] Setups<T>(T[] wired, int count, Action<T> layout) where T : Component
+    {
+        T[] setups = new T[count];
+        for (int i = 0; i < count; i++)
+        {
+            setups[i] = i == 0 ? wired[0] : (T)PrefabBuilder.Build(typeof(T), "SceneSetup" + i, wired[0].transform.parent);
+            layout(setups[i]);
+        }
+        return setups;
+    }
+
+    /// <summary>
+    /// A bowl: its collider is the zone ingredients are dragged into, the add anchor above it, and its
+    /// content shown by a content controller and a mixture; the listed ingredients are powders.
+    /// </summary>
+    private static void Bowl<TBowl, TMixture>(string name, params string[] powders) where TBowl : Bowl where TMixture : MonoBehaviour
+    {
+        PrefabBuilder.Register<TBowl>(SCENE + "Bowl/" + name, bowl =>
+        {
+            PrefabBuilder.MakeSolid(bowl.gameObject, 200f);
+            bowl.m_AddIngredientAnchor.localPosition = new Vector3(0f, 150f, 0f);
+            BowlContentController content = name == "Blender" ? bowl.gameObject.AddComponent<BlenderContentController>() : bowl.gameObject.AddComponent<BowlContentController>();
+            Set(content, "m_PowderIngredients", new List<string>(powders));
+
+            Component mixture = PrefabBuilder.Build(typeof(TMixture), "Mixture", bowl.transform);
+            foreach (Transform part in mixture.GetComponentsInChildren<Transform>())
+            {
+                part.localPosition = Vector3.zero;
+            }
+            foreach (Volume volume in mixture.GetComponentsInChildren<Volume>())
+            {
+                volume.m_Volume.gameObject.AddComponent<MeshRenderer>().size = new Vector3(160f, 160f, 1f);
+                volume.m_Volume.gameObject.AddComponent<MixtureLayer>();
+            }
+            if (mixture is ScalableMixture)
+            {
+                bowl.gameObject.AddComponent<MixingToolController>();
+            }
+        });
+    }
+
+    /// <summary>
+    /// A mixing tool: the player drags it around the bowl (a wide touch zone); its hint beside it.
+    /// </summary>
+    private static void MixingTool<T>(string name) where T : MixingTool
+    {
+        PrefabBuilder.Register<T>(SCENE + "ApplianceTool/" + name, tool =>
+        {
+            OwnTouchable(tool, ref tool.m_TouchableObject, 200f);
+            tool.m_ToolSprite.transform.localPosition = Vector3.zero;
+            tool.m_FadingStartAnchor.localPosition = new Vector3(0f, 40f, 0f);
+            tool.m_HintAnimation.transform.localPosition = new Vector3(80f, 0f, 0f);
+        });
+    }
+
+    /// <summary>
+    /// An add step whose ingredients are picked from its tray.
+    /// </summary>
+    private static void DynamicView(Component view, AddIngredientsSceneSetup[] setups)
+    {
+        AddLayout(setups[0]);
+        Tray(view);
+    }
+
+    /// <summary>
+    /// A knife and its button in the appliance menu; the knife is moved by the step, not dragged.
+    /// </summary>
+    private static void Knife<T>(string name, Action<T> configure) where T : CuttingTool
+    {
+        PrefabBuilder.Register<T>(SCENE + "ApplianceTool/" + name, knife =>
+        {
+            OwnTouchable(knife, ref knife.m_TouchableObject);
+            knife.m_TouchableObject.IsDraggable = false;
+            if (configure != null)
+            {
+                configure(knife);
+            }
+        });
+        PrefabBuilder.Register<ApplianceButton>(SCENE + "ApplianceButton/" + name, button => PrefabBuilder.MakeSolid(button.gameObject, 100f));
+    }
+
+    /// <summary>
+    /// A cutting view: the fruits in its tray, the board in the middle, the knife beside it, the bowl
+    /// where the board was.
+    /// </summary>
+    private static void CuttingView(Component view, IngredientCuttingSceneSetup[] setups)
+    {
+        IngredientCuttingSceneSetup setup = setups[0];
+        setup.m_CuttingBoardAnchor.position = setup.m_IngredientAnchor.position = setup.m_BowlAnchor.position = new Vector3(0f, -50f, 0f);
+        setup.m_ToolAnchor.position = new Vector3(250f, -50f, 0f);
+        PrefabBuilder.MakeSolid(setup.m_CuttingBoard.gameObject, 200f);
+        Tray(view, FRUITS);
+        view.GetComponent<IngredientCuttingStepListener>().m_FruitDropClip = Resources.Load("Audio/SFX/FruitDrop", typeof(AudioClip)) as AudioClip;
+    }
+
+    /// <summary>
+    /// An ingredient object: the root is what the player drags (its collider and touchable).
+    /// </summary>
+    private static void Ingredient<T>(string name, Action<T> configure = null) where T : IngredientObject
+    {
+        PrefabBuilder.Register<T>(SCENE + "IngredientObject/" + name, ingredient =>
+        {
+            OwnTouchable(ingredient, ref ingredient.m_TouchableObject);
+            foreach (Transform part in ingredient.GetComponentsInChildren<Transform>(true))
+            {
+                part.localPosition = Vector3.zero;
+            }
+            if (configure != null)
+            {
+                configure(ingredient);
+            }
+        });
+    }
+
+    /// <summary>
+    /// Puts the touchable on the item's own object, so dragging moves the item, in place of the wired child.
+    /// </summary>
+    private static void OwnTouchable(Component item, ref TouchableObject touchable, float size = 80f)
+    {
+        touchable.gameObject.SetActive(false);
+        foreach (Collider collider in item.GetComponentsInChildren<Collider>(true))
+        {
+            collider.enabled = false;
+        }
+        touchable = item.gameObject.AddComponent<TouchableObject>();
+        PrefabBuilder.MakeSolid(item.gameObject, size);
+    }
+
+    /// <summary>
+    /// Sets a serialized field that is not public.
+    /// </summary>
+    private static void Set(object target, string field, object value)
+    {
+        for (Type type = target.GetType(); type != null; type = type.BaseType)
+        {
+            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+            if (info != null)
+            {
+                info.SetValue(target, value);
+                return;
+            }
+        }
+        throw new ArgumentException(field);
     }
 }

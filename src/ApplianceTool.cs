@@ -15,6 +15,23 @@ public class ApplianceTool : RecipeItem
 
     #endregion
 
+    #region MonoBehaviour
+
+    /// <summary>
+    /// The tool hears the touchable objects it is made of (the player's touches on it).
+    /// </summary>
+    protected override void Start()
+    {
+        base.Start();
+
+        foreach (TouchableObject touchableObject in GetComponentsInChildren<TouchableObject>(true))
+        {
+            touchableObject.RegisterObserver(this);
+        }
+    }
+
+    #endregion
+
     #region Public Methods
 
     /// <summary>

@@ -133,6 +133,7 @@ public class MeltingTiltableIngredientObject : TiltableIngredientObject
     protected virtual void OnAllPartsFell()
     {
         m_CheckForAllPartsFell = false;
+        m_Tilt.IsActive = false;
 
         // The ingredient is added before looking up the last added special ingredient, so the
         // lookup can find the one just created.
