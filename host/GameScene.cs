@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,7 +13,7 @@ public static class GameScene
     {
         Load();
         Telemetry.Initialize();
-        FlowManager.Instance.TriggerAction("GO_TO_MAIN_MENU", null, null);
+        FlowManager.Instance.TriggerAction("GO_TO_MAIN_MENU", new Dictionary<string, object>() { { "FROM", "SPLASH" } }, null);
         EngineHost.Frame(InputScript.FRAME);
     }
 
