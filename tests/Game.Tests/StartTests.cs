@@ -25,9 +25,12 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void TheInactivityVOPlaysAfterFifteenSecondsWithoutATouch()
+    public void TheInactivityVOPlaysAfterFifteenSecondsWithoutATouchAndNotWhilePaused()
     {
         GameScene.Start();
+        PauseManager.Instance.Pause();
+        Run(20f);
+        PauseManager.Instance.Resume();
         Run(14f);
         Assert.False(Logged("VO: MainMenu/SSCSS_Menu03"));
 
