@@ -83,11 +83,7 @@ public static partial class Catalogue
             PrefabBuilder.Register<SlicingSequence>(SCENE + "IngredientObject/Cuttable/" + fruit, cuttable => PrefabBuilder.MakeSolid(cuttable.gameObject, 100f));
             PrefabBuilder.Register<DroppableIngredient>(SCENE + "IngredientObject/Droppable/" + fruit, droppable => droppable.m_ParticleSystems[0].transform.localPosition = Vector3.zero);
         }
-        Knife<RegularKnife>("RegularKnife", knife =>
-        {
-            knife.m_ToolObject.localPosition = Vector3.zero;
-            knife.m_Displacement = new Vector3(10f, 0f, 0f);
-        });
+        Knife<RegularKnife>("RegularKnife", knife => knife.m_Displacement = new Vector3(10f, 0f, 0f));
         Knife<FineKnife>("FineKnife", null);
         View<FruitPopIngredientCuttingStepView>("FruitPopIngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
         View<IngredientCuttingStepView>("IngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
@@ -181,7 +177,7 @@ public static partial class Catalogue
             PrefabBuilder.MakeSolid(bowl.gameObject, 200f);
             bowl.m_AddIngredientAnchor.localPosition = new Vector3(0f, 150f, 0f);
             BowlContentController content = name == "Blender" ? bowl.gameObject.AddComponent<BlenderContentController>() : bowl.gameObject.AddComponent<BowlContentController>();
-            Set(content, "m_PowderIngredients", new List<string>(powders));
+            Set<BowlContentController>(content, "m_PowderIngredients", new List<string>(powders));
 
             Component mixture = PrefabBuilder.Build(typeof(TMixture), "Mixture", bowl.transform);
             foreach (Transform part in mixture.GetComponentsInChildren<Transform>())
@@ -192,6 +188,10 @@ public static partial class Catalogue
             {
                 volume.m_Volume.gameObject.AddComponent<MeshRenderer>().size = new Vector3(160f, 160f, 1f);
                 volume.m_Volume.gameObject.AddComponent<MixtureLayer>();
+            }
+            foreach (MixtureLayer layer in mixture.GetComponentsInChildren<MixtureLayer>())
+            {
+                layer.renderer.enabled = !layer.name.EndsWith("Vortex");
             }
             if (mixture is ScalableMixture)
             {
@@ -208,7 +208,6 @@ public static partial class Catalogue
         PrefabBuilder.Register<T>(SCENE + "ApplianceTool/" + name, tool =>
         {
             OwnTouchable(tool, ref tool.m_TouchableObject, 200f);
-            tool.m_ToolSprite.transform.localPosition = Vector3.zero;
             tool.m_FadingStartAnchor.localPosition = new Vector3(0f, 40f, 0f);
             tool.m_HintAnimation.transform.localPosition = new Vector3(80f, 0f, 0f);
         });
@@ -262,10 +261,8 @@ public static partial class Catalogue
         PrefabBuilder.Register<T>(SCENE + "IngredientObject/" + name, ingredient =>
         {
             OwnTouchable(ingredient, ref ingredient.m_TouchableObject);
-            foreach (Transform part in ingredient.GetComponentsInChildren<Transform>(true))
-            {
-                part.localPosition = Vector3.zero;
-            }
+            // Pouring follows the device's tilt, so one tiltable at a time.
+            Set(ingredient.m_TouchableObject, "m_IsUniqueSelectableObject", ingredient is TiltableIngredientObject);
             if (configure != null)
             {
                 configure(ingredient);
@@ -274,7 +271,8 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// Puts the touchable on the item's own object, so dragging moves the item, in place of the wired child.
+    /// Puts the touchable on the item's own object, so dragging moves the item, in place of the wired
+    /// child; the item's parts are gathered on it and only its own collider is touched.
     /// </summary>
     private static void OwnTouchable(Component item, ref TouchableObject touchable, float size = 80f)
     {
@@ -283,24 +281,19 @@ public static partial class Catalogue
         {
             collider.enabled = false;
         }
+        foreach (Transform part in item.GetComponentsInChildren<Transform>(true))
+        {
+            part.localPosition = Vector3.zero;
+        }
         touchable = item.gameObject.AddComponent<TouchableObject>();
         PrefabBuilder.MakeSolid(item.gameObject, size);
     }
 
     /// <summary>
-    /// Sets a serialized field that is not public.
+    /// Sets a serialized field that is not public, declared by T.
     /// </summary>
-    private static void Set(object target, string field, object value)
+    private static void Set<T>(T target, string field, object value)
     {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return;
-            }
-        }
-        throw new ArgumentException(field);
+        typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 }
