@@ -175,15 +175,10 @@ public static partial class Catalogue
         PrefabBuilder.Register<TBowl>(SCENE + "Bowl/" + name, bowl =>
         {
             PrefabBuilder.MakeSolid(bowl.gameObject, 200f);
-            bowl.m_AddIngredientAnchor.localPosition = new Vector3(0f, 150f, 0f);
             BowlContentController content = name == "Blender" ? bowl.gameObject.AddComponent<BlenderContentController>() : bowl.gameObject.AddComponent<BowlContentController>();
             Set<BowlContentController>(content, "m_PowderIngredients", new List<string>(powders));
 
             Component mixture = PrefabBuilder.Build(typeof(TMixture), "Mixture", bowl.transform);
-            foreach (Transform part in mixture.GetComponentsInChildren<Transform>())
-            {
-                part.localPosition = Vector3.zero;
-            }
             foreach (Volume volume in mixture.GetComponentsInChildren<Volume>())
             {
                 volume.m_Volume.gameObject.AddComponent<MeshRenderer>().size = new Vector3(160f, 160f, 1f);
@@ -197,6 +192,16 @@ public static partial class Catalogue
             {
                 bowl.gameObject.AddComponent<MixingToolController>();
             }
+            if (name == "Blender")
+            {
+                PrefabBuilder.Build(typeof(SmoothieLiquidMixture), "Liquid", bowl.transform);
+            }
+            bowl.gameObject.AddComponent<BowlTransferController>().m_MixtureController = bowl.GetComponentInChildren<DynamicLiquidMixture>();
+            foreach (Transform part in bowl.GetComponentsInChildren<Transform>(true))
+            {
+                part.localPosition = Vector3.zero;
+            }
+            bowl.m_AddIngredientAnchor.localPosition = new Vector3(0f, 150f, 0f);
         });
     }
 
