@@ -23,6 +23,11 @@ public static class PrefabBuilder
     private static int s_Slot;
 
     /// <summary>
+    /// Parts an area adds, by path, to a prefab another area registers; run after its configure.
+    /// </summary>
+    public static readonly Dictionary<string, Action<GameObject>> Extras = new Dictionary<string, Action<GameObject>>();
+
+    /// <summary>
     /// Registers a prefab of one component type under a resource path; configure adjusts it after wiring.
     /// </summary>
     public static void Register<T>(string path, Action<T> configure = null) where T : Component
@@ -40,6 +45,11 @@ public static class PrefabBuilder
             if (configure != null)
             {
                 configure(main);
+            }
+            Action<GameObject> extra;
+            if (Extras.TryGetValue(path, out extra))
+            {
+                extra(main.gameObject);
             }
             return main.gameObject;
         });

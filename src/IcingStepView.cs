@@ -10,9 +10,9 @@ public class IcingStepView : IcingStepView<IcingRecipeStep>
 
 public class IcingStepView<T> : RevealingStepView<T>, ITrayListener where T : RevealingRecipeStep
 {
-    protected override void Start()
+    protected override void Awake()
     {
-        base.Start();
+        base.Awake();
         m_ItemTag = "IcingObject";
     }
 

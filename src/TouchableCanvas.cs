@@ -41,12 +41,19 @@ public class TouchableCanvas : SubjectObserver, ITouchable
     #region Accessors
     /// <summary>
     /// A disabled canvas takes no touch and paints nothing; a canvas starts disabled until its step
-    /// enables it.
+    /// enables it. Disabling it ends the stroke under way.
     /// </summary>
     public bool IsEnabled
     {
         get { return m_IsEnabled; }
-        set { m_IsEnabled = value; }
+        set
+        {
+            m_IsEnabled = value;
+            if (!value)
+            {
+                OnTouchEnded(null);
+            }
+        }
     }
 
     public Color BrushColor
