@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public static partial class Catalogue
 {
-    public const float CANVAS_SIZE = 120f;
+    private const float CANVAS_SIZE = 120f;
 
     /// <summary>
     /// The icing colours of the tray: their ids name their localized colour names.

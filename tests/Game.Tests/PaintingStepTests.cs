@@ -33,6 +33,7 @@ public class PaintingStepTests : GameTest
         InputScript.Run("circle GreaseCanvas 3 40\nwait 3");
 
         Assert.Equal(Color.white, Pixel(canvas, 0, 63));
+        Assert.False(AudioManager.Instance.IsLoopingSFXPlaying("Revealing"));
         Assert.True(Logged("View closed: GreaseStepView"));
         Assert.IsType<AddIngredientsRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
     }
