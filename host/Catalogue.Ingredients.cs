@@ -6,8 +6,8 @@ public static partial class Catalogue
     {
         foreach (string bowl in new[] { "MixingBowl", "ChocolateBowl", "Saucepan", "SaucerPan", "SquarePan", "Blender", "Glass" })
         {
-            PrefabBuilder.Register<Bowl>(SCENE + "Bowl/" + bowl);
+            PrefabBuilder.Register<Bowl>(SCENE + "Bowl/" + bowl, AddBowlApplianceParts);
         }
-        PrefabBuilder.Register<FruitPopMold>(SCENE + "Bowl/FruitPopMold");
+        PrefabBuilder.Register<FruitPopMold>(SCENE + "Bowl/FruitPopMold", AddBowlApplianceParts);
     }
 }

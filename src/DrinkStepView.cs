@@ -73,13 +73,13 @@ public class DrinkStepView<T> : RecipeStepView<T>, ITouchable where T : DrinkRec
 
     #region Step
     /// <summary>
-    /// The step's dessert (looked up among the recipe's items) is shown at the dessert anchor.
+    /// The step's dessert, or else its bowl (looked up among the recipe's items), is shown at the dessert anchor.
     /// </summary>
     protected override void OnStepViewLoaded(Dictionary<string, object> parameters)
     {
         base.OnStepViewLoaded(parameters);
 
-        m_Dessert = RecipeManager.Instance.GetRecipeItem(m_RecipeStep.RecipeStepDessert(string.Empty));
+        m_Dessert = RecipeManager.Instance.GetRecipeItem(m_RecipeStep.RecipeStepDessert(m_RecipeStep.RecipeStepBowl()));
         RegisterRecipeItem(m_Dessert, m_DessertAnchor.position, m_DessertAnchor.localScale);
     }
 
