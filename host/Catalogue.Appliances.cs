@@ -25,7 +25,9 @@ public static partial class Catalogue
             GameObject top = assemble.m_TopLayer;
             top.transform.position = assemble.m_TopLayerSeparatedAnchor.transform.position;
             PrefabBuilder.MakeSolid(top);
-            top.AddComponent<Assemblable>().m_touchableObject = top.AddComponent<TouchableObject>();
+            TouchableObject touchable = top.AddComponent<TouchableObject>();
+            touchable.IsDraggable = false;
+            top.AddComponent<Assemblable>().m_touchableObject = touchable;
         });
         PrefabBuilder.Register<Dessert>(SCENE + "Dessert/CandyApple");
         PrefabBuilder.Register<FruitPop>(SCENE + "Dessert/FruitPop", pop =>
@@ -33,9 +35,12 @@ public static partial class Catalogue
             SetSerialized(pop, "m_CopyFromID", "FruitPopMold");
             for (int i = 1; i < 3; i++)
             {
-                pop.m_FruitLayers.Add((BudgeSprite)PrefabBuilder.Build(typeof(BudgeSprite), "FruitLayer" + i, pop.transform));
-                pop.m_LiquidFrontLayers.Add((BudgeSprite)PrefabBuilder.Build(typeof(BudgeSprite), "LiquidFrontLayer" + i, pop.transform));
-                pop.m_LiquidBackLayers.Add((BudgeSprite)PrefabBuilder.Build(typeof(BudgeSprite), "LiquidBackLayer" + i, pop.transform));
+                foreach (System.Collections.Generic.List<BudgeSprite> layers in new[] { pop.m_FruitLayers, pop.m_LiquidFrontLayers, pop.m_LiquidBackLayers })
+                {
+                    BudgeSprite layer = (BudgeSprite)PrefabBuilder.Build(typeof(BudgeSprite), layers[0].name + i, pop.transform);
+                    PrefabBuilder.MakeSolid(layer.gameObject);
+                    layers.Add(layer);
+                }
             }
         });
         foreach (string fruit in new[] { "Strawberry", "Banana", "Blueberry", "Raspberry", "Cherry", "Pineapple" })

@@ -4,9 +4,9 @@ using Xunit;
 public class ApplianceStepTests : GameTest
 {
     /// <summary>
-    /// Opens a step of a recipe whose first appliance is the given one (the appliance the step loads).
+    /// Opens a step of a recipe once prepare has adjusted it (its appliance, its items).
     /// </summary>
-    private static T Open<T>(string recipe, int step, string appliance) where T : View
+    private static T Open<T>(string recipe, int step, System.Action<RecipeStep> prepare) where T : View
     {
         GameScene.Start();
         RecipeManager.Instance.LoadRecipe(recipe);
@@ -14,9 +14,7 @@ public class ApplianceStepTests : GameTest
         {
             RecipeManager.Instance.GoToNextStep();
         }
-        RecipeStep current = RecipeManager.Instance.GetCurrentRecipeStep();
-        current.Appliances[0] = appliance;
-        current.StepParameters["FREEZER_FAIL"] = "FruitPops/FreezerFail";
+        prepare(RecipeManager.Instance.GetCurrentRecipeStep());
         Run(4f);
         return (T)Object.FindObjectOfType(typeof(T));
     }
@@ -53,7 +51,7 @@ public class ApplianceStepTests : GameTest
     [InlineData("ImprovedOven", 0.45f)]
     public void TheMeterFillsAtTheOvensSpeedAndCoolsTwiceAsFastBelowTheWindow(string oven, float speed)
     {
-        BakeStepView view = Open<BakeStepView>("CakePops", 2, oven);
+        BakeStepView view = Open<BakeStepView>("CakePops", 2, s => s.Appliances[0] = oven);
 
         InputScript.Run("hold Tool 1");
         float held = Meter(view.SelectedOven);
@@ -90,7 +88,11 @@ public class ApplianceStepTests : GameTest
     [InlineData("CustomBlasterFreezer", 0.45f, true)]
     public void EachFreezerFreezesTheMoldAfterAFailedTry(string freezer, float speed, bool tellsTheListener)
     {
-        FreezeRusticStepView view = Open<FreezeRusticStepView>("FruitPops", 4, freezer);
+        FreezeRusticStepView view = Open<FreezeRusticStepView>("FruitPops", 4, s =>
+        {
+            s.Appliances[0] = freezer;
+            s.StepParameters["FREEZER_FAIL"] = "FruitPops/FreezerFail";
+        });
         Assert.Equal(freezer, view.SelectedOven.GetType().Name);
 
         InputScript.Stroke(InputScript.At("Tool"), InputScript.At("Tool"), 0.9f / speed);
@@ -123,5 +125,117 @@ public class ApplianceStepTests : GameTest
         }
         InputScript.Run("wait 3");
         Assert.True(Logged("View closed: DippingStepView"));
+    }
+
+    [Fact]
+    public void TheCakePopsDipAndStickReachTheZoomedInPopAndTheBouquetShown()
+    {
+        BudgeSpriteAtlasData sticks = new BudgeSpriteAtlasData();
+        sticks.SpriteDataList.Add(new BudgeSpriteData { name = "PinkStick" });
+        Open<AssemblingStepView>("CakePops", 6, s =>
+        {
+            Item<CakePop>("CakePop").RevealDippingLayer(Color.red);
+            GameObject stick = new GameObject("Stick");
+            new GameObject("Sprite").AddComponent<BudgeSprite>().SwitchCollectionAndSprite(sticks, 0);
+            GameObject.Find("Sprite").transform.parent = stick.transform;
+            Item<CakePop>("CakePop").m_StickAnchor.SetItem("Stick", stick);
+            Item<CakePopZoomIn>("CakePopZoomIn").Copy();
+        });
+
+        CakePopBouquet bouquet = Item<CakePopBouquet>("CakePopBouquet");
+        Assert.Equal(Color.red, bouquet.m_ChocolateDips[0].renderer.material.GetColor("_BaseColor"));
+        Assert.Equal(Color.red.Darken(0.2f), bouquet.m_ChocolateDips[0].renderer.material.GetColor("_OutlineColor"));
+        Assert.Same(sticks, bouquet.m_StickAnchors[0].AtlasData);
+        Assert.Equal(Color.red, bouquet.DessertColors[0]);
+    }
+
+    [Fact]
+    public void TheFruitPopTakesTheMoldsFruitLayersAndJuiceColours()
+    {
+        RecipeManager.Instance.LoadRecipe("FruitPops");
+        string[] fruits = { "Banana", "Cherry", "Banana" };
+        for (int i = 0; i < fruits.Length; i++)
+        {
+            ((FruitPopIngredientCuttingRecipeStep)RecipeManager.Instance.Recipe.GetRecipeStep(i)).AddIngredientsForStep(fruits[i], 1f, BakingEnums.eIngredientUnit.UNIT);
+        }
+        Item<FruitPopMold>("FruitPopMold").OnAddIngredient("OrangeJuice");
+        Item<FruitPopMold>("FruitPopMold").OnAddIngredient("AppleJuice");
+        FruitPop pop = Item<FruitPop>("FruitPop");
+
+        pop.Copy();
+
+        Assert.Equal(new[] { "FruitPopLayer_Banana", "FruitPopLayer_Cherry", "FruitPopLayer_Banana" }, pop.m_FruitLayers.ConvertAll(layer => layer.AtlasData.name));
+        Color apple = RecipeManager.Instance.Ingredients["AppleJuice"].Tint;
+        Assert.Equal(apple, pop.m_LiquidBackLayers[1].renderer.material.GetColor("_BaseColor"));
+        Assert.Equal(3, pop.DessertColors.Count);
+    }
+
+    [Fact]
+    public void SwipingTheTopLayerDownAssemblesTheBouquet()
+    {
+        AssemblingStepView view = (AssemblingStepView)StartAtStep("CakePops", 6);
+        AssembleController assemble = Item<Dessert>("CakePopBouquet").AssembleController;
+        Assert.True(view.m_Hint.gameObject.activeSelf);
+
+        InputScript.Run("swipe TopLayer up\nwait 1");
+        Assert.Equal(assemble.m_TopLayerSeparatedAnchor.transform.localPosition, assemble.m_TopLayer.transform.localPosition);
+        InputScript.Run("swipe TopLayer down\nwait 1");
+
+        Assert.False(view.m_Hint.gameObject.activeSelf);
+        Assert.Equal(assemble.m_TopLayerAssembledAnchor.transform.localPosition, assemble.m_TopLayer.transform.localPosition);
+        InputScript.Run("wait 2");
+        Assert.IsType<PayoffRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
+    }
+
+    [Fact]
+    public void TheTransferPoursTheSaucerPanIntoTheSquarePanWhoseLevelFollowsThePour()
+    {
+        StartAtStep("CrispySquares", 5);
+        Item<Bowl>("SaucerPan").AddIngredient("Cereal", 6f, false);
+        DynamicLiquidMixture from = Item<Bowl>("SaucerPan").GetComponent<BowlTransferController>().m_MixtureController;
+        DynamicLiquidMixture to = Item<Bowl>("SquarePan").GetComponent<BowlTransferController>().m_MixtureController;
+        Assert.Equal(0f, to.m_FullRatio);
+
+        InputScript.Run("tap TransferButton\nwait 1.5");
+        // The recipe fills the pan from 0 to 0.8 as the saucer pan empties.
+        Assert.InRange(from.CurrentMixtureRatio, 0.2f, 0.8f);
+        Assert.Equal(0.8f * (1f - from.CurrentMixtureRatio), to.m_FullRatio, 4);
+        InputScript.Run("wait 2");
+
+        Assert.Equal(0f, from.CurrentMixtureRatio);
+        Assert.Equal(0.8f, to.m_FullRatio);
+        Assert.True(Item<Bowl>("SquarePan").ContainsIngredient("Cereal"));
+        InputScript.Run("wait 2");
+        Assert.IsType<PayoffRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
+    }
+
+    [Fact]
+    public void TheSmoothieTransferClipsTheBlendersMasksAndPoursIntoTheGlass()
+    {
+        StartAtStep("Smoothie", 3);
+        WorldSpaceMask mask = Item<Bowl>("Blender").GetComponentInChildren<WorldSpaceMask>();
+        Assert.False(mask.enabled);
+        Assert.Equal("Landano Studios/Liquid Clip Height", mask.renderer.material.shader.name);
+        DynamicLiquidMixture glass = Item<Bowl>("Glass").GetComponentInChildren<DynamicLiquidMixture>();
+
+        InputScript.Run("tap TransferButton\nwait 5");
+
+        Assert.Equal(0.9f, glass.m_FullRatio);
+        Assert.IsType<IcingRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
+    }
+
+    [Fact]
+    public void HoldingTheGlassDrinksItUntilEmpty()
+    {
+        StartAtStep("Smoothie", 5);
+        DynamicLiquidMixture drink = Item<Bowl>("Glass").GetComponentInChildren<DynamicLiquidMixture>();
+
+        InputScript.Run("hold Glass 2\nwait 1");
+        Assert.True(Logged("SFX loop: DrinkingLoopSFX"));
+        Assert.InRange(drink.CurrentMixtureRatio, 0.4f, 0.55f);
+        InputScript.Run("hold Glass 2.5\nwait 2");
+
+        Assert.Equal(0f, drink.CurrentMixtureRatio);
+        Assert.IsType<PayoffRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
     }
 }
