@@ -11,14 +11,14 @@ public static partial class Catalogue
     {
         PrefabBuilder.Register<CakePop>(SCENE + "Dessert/CakePop", pop =>
         {
-            SetSerialized(pop.m_StickAnchor, "m_AnchorType", "StickAnchor");
+            typeof(RecipeItemAnchor).GetField("m_AnchorType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pop.m_StickAnchor, "StickAnchor");
             pop.gameObject.AddComponent<MoldInOven>().m_RisingContent = pop.m_CakeBall.transform;
             Dippable(pop);
         });
-        PrefabBuilder.Register<CakePopZoomIn>(SCENE + "Dessert/CakePopZoomIn", pop => SetSerialized(pop, "m_CopyFromID", "CakePop"));
+        PrefabBuilder.Register<CakePopZoomIn>(SCENE + "Dessert/CakePopZoomIn", pop => CopyFrom(pop, "CakePop"));
         PrefabBuilder.Register<CakePopBouquet>(SCENE + "Dessert/CakePopBouquet", bouquet =>
         {
-            SetSerialized(bouquet, "m_CopyFromID", "CakePopZoomIn");
+            CopyFrom(bouquet, "CakePopZoomIn");
             AssembleController assemble = (AssembleController)PrefabBuilder.Build(typeof(AssembleController), "Assemble", bouquet.transform);
             assemble.m_TopLayerSeparatedAnchor.transform.position = new Vector3(0f, 150f, 0f);
             assemble.m_TopLayerAssembledAnchor.transform.position = Vector3.zero;
@@ -32,7 +32,7 @@ public static partial class Catalogue
         PrefabBuilder.Register<Dessert>(SCENE + "Dessert/CandyApple");
         PrefabBuilder.Register<FruitPop>(SCENE + "Dessert/FruitPop", pop =>
         {
-            SetSerialized(pop, "m_CopyFromID", "FruitPopMold");
+            CopyFrom(pop, "FruitPopMold");
             for (int i = 1; i < 3; i++)
             {
                 foreach (System.Collections.Generic.List<BudgeSprite> layers in new[] { pop.m_FruitLayers, pop.m_LiquidFrontLayers, pop.m_LiquidBackLayers })
@@ -70,17 +70,17 @@ public static partial class Catalogue
         });
         RegisterStepView("DippingStepView", c =>
         {
-            DippingSceneSetup setup = ((DippingStepView)c).m_SceneSetups[0];
+            DippingSceneSetup setup = c.GetComponentInChildren<DippingSceneSetup>();
             setup.m_DessertAnchor.position = setup.m_ApplianceAnchor.position = new Vector3(-250f, 150f, 0f);
             setup.m_BowlAnchor.position = new Vector3(150f, -50f, 0f);
             ((DippingStepView)c).m_SceneSetups = new[] { setup, setup };
         });
-        RegisterStepView("AssemblingStepView", c => ((AssemblingStepView)c).m_SceneSetups[0].m_DessertAnchor.position = Vector3.zero);
+        RegisterStepView("AssemblingStepView", c => c.GetComponentInChildren<AssembleSceneSetup>().m_DessertAnchor.position = Vector3.zero);
         foreach (string transfer in new[] { "BowlTransferStepView", "SmoothieTransferStepView" })
         {
             RegisterStepView(transfer, c =>
             {
-                BowlTransferSceneSetup setup = ((BowlTransferSceneSetup[])c.GetType().GetField("m_SceneSetups").GetValue(c))[0];
+                BowlTransferSceneSetup setup = c.GetComponentInChildren<BowlTransferSceneSetup>();
                 setup.m_BowlFromAnchor.position = new Vector3(-200f, 0f, 0f);
                 setup.m_BowlToAnchor.position = new Vector3(200f, -50f, 0f);
             });
@@ -104,10 +104,7 @@ public static partial class Catalogue
         {
             case "ChocolateBowl":
             case "Saucepan":
-                GameObject zone = new GameObject("DippingZone");
-                zone.transform.parent = bowl.transform;
-                zone.transform.localPosition = Vector3.zero;
-                PrefabBuilder.MakeSolid(zone, 150f);
+                Zone(bowl, "DippingZone", 150f);
                 return;
             case "FruitPopMold":
                 liquid = typeof(FruitPopLiquidMixture);
@@ -191,23 +188,26 @@ public static partial class Catalogue
     /// </summary>
     private static void Dippable(Component item)
     {
-        GameObject zone = new GameObject("DraggingZone");
-        zone.transform.parent = item.transform;
-        zone.transform.localPosition = Vector3.zero;
-        PrefabBuilder.MakeSolid(zone, 250f);
-        item.gameObject.AddComponent<DippingController>().m_DraggingZone = zone.collider;
+        item.gameObject.AddComponent<DippingController>().m_DraggingZone = Zone(item, "DraggingZone", 250f).collider;
     }
 
-    private static void SetSerialized(object target, string field, object value)
+    /// <summary>
+    /// A touch zone of the given size centred on the item.
+    /// </summary>
+    private static GameObject Zone(Component item, string name, float size)
     {
-        for (Type type = target.GetType(); type != null; type = type.BaseType)
-        {
-            FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-            if (info != null)
-            {
-                info.SetValue(target, value);
-                return;
-            }
-        }
+        GameObject zone = new GameObject(name);
+        zone.transform.parent = item.transform;
+        zone.transform.localPosition = Vector3.zero;
+        PrefabBuilder.MakeSolid(zone, size);
+        return zone;
+    }
+
+    /// <summary>
+    /// The recipe item whose look the dessert copies.
+    /// </summary>
+    private static void CopyFrom(Dessert dessert, string id)
+    {
+        typeof(Dessert).GetField("m_CopyFromID", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dessert, id);
     }
 }
