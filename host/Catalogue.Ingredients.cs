@@ -14,14 +14,14 @@ public static partial class Catalogue
 
     static partial void RegisterIngredientParts()
     {
-        Bowl<Bowl, ScalableMixture>("MixingBowl", "CakeMix");
-        Bowl<Bowl, ScalableMixture>("ChocolateBowl");
-        Bowl<Bowl, ScalableMixture>("Saucepan", "Sugar");
-        Bowl<Bowl, SaucerPanMixtureCrispySquare>("SaucerPan", "Cereal");
-        Bowl<Bowl, ScalableMixture>("SquarePan");
-        Bowl<Bowl, ScalableMixture>("Blender");
-        Bowl<Bowl, GlassMixture>("Glass");
-        Bowl<FruitPopMold, FruitPopLiquidMixture>("FruitPopMold");
+        Bowl<Bowl>("MixingBowl", typeof(ScalableMixture), "CakeMix");
+        Bowl<Bowl>("Saucepan", typeof(ScalableMixture), "Sugar");
+        Bowl<Bowl>("SaucerPan", typeof(SaucerPanMixtureCrispySquare), "Cereal");
+        Bowl<Bowl>("Blender", typeof(ScalableMixture));
+        Bowl<Bowl>("ChocolateBowl", null);
+        Bowl<Bowl>("SquarePan", null);
+        Bowl<Bowl>("Glass", null);
+        Bowl<FruitPopMold>("FruitPopMold", null);
 
         foreach (string name in new[] { "CakeMix", "Milk", "Sugar", "CornSyrup", "Cereal", "Spinach" })
         {
@@ -108,16 +108,6 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// A cake pop's stick anchor, where the add-to-anchors step puts a stick.
-    /// </summary>
-    private static void StickAnchor(RecipeItemAnchor anchor)
-    {
-        Set(anchor, "m_AnchorType", "StickAnchor");
-        anchor.transform.localPosition = new Vector3(0f, -60f, 0f);
-        anchor.GetComponent<BoxCollider>().size = new Vector3(PrefabBuilder.ITEM_SIZE, PrefabBuilder.ITEM_SIZE, 1f);
-    }
-
-    /// <summary>
     /// A view's tray at the top of the screen, holding the given items (each with its touchable).
     /// </summary>
     private static TrayController Tray(Component view, params string[] items)
@@ -167,41 +157,36 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// A bowl: its collider is the zone ingredients are dragged into, the add anchor above it, and its
-    /// content shown by a content controller and a mixture; the listed ingredients are powders.
+    /// A bowl: its collider is the zone ingredients are dragged into, the add anchor above it, its
+    /// content shown by a content controller and, for a bowl that is stirred, a mixture (the listed
+    /// ingredients are powders) and its mixing tool controller; then the parts of the other steps.
     /// </summary>
-    private static void Bowl<TBowl, TMixture>(string name, params string[] powders) where TBowl : Bowl where TMixture : MonoBehaviour
+    private static void Bowl<T>(string name, Type mixture, params string[] powders) where T : Bowl
     {
-        PrefabBuilder.Register<TBowl>(SCENE + "Bowl/" + name, bowl =>
+        PrefabBuilder.Register<T>(SCENE + "Bowl/" + name, bowl =>
         {
             PrefabBuilder.MakeSolid(bowl.gameObject, 200f);
             BowlContentController content = name == "Blender" ? bowl.gameObject.AddComponent<BlenderContentController>() : bowl.gameObject.AddComponent<BowlContentController>();
-            Set<BowlContentController>(content, "m_PowderIngredients", new List<string>(powders));
-
-            Component mixture = PrefabBuilder.Build(typeof(TMixture), "Mixture", bowl.transform);
-            foreach (Volume volume in mixture.GetComponentsInChildren<Volume>())
+            Set(content, "m_PowderIngredients", new List<string>(powders));
+            if (mixture != null)
             {
-                volume.m_Volume.gameObject.AddComponent<MeshRenderer>().size = new Vector3(160f, 160f, 1f);
-                volume.m_Volume.gameObject.AddComponent<MixtureLayer>();
-            }
-            foreach (MixtureLayer layer in mixture.GetComponentsInChildren<MixtureLayer>())
-            {
-                layer.renderer.enabled = !layer.name.EndsWith("Vortex");
-            }
-            if (mixture is ScalableMixture)
-            {
+                foreach (Volume volume in PrefabBuilder.Build(mixture, "Mixture", bowl.transform).GetComponentsInChildren<Volume>())
+                {
+                    volume.m_Volume.gameObject.AddComponent<MeshRenderer>().size = new Vector3(160f, 160f, 1f);
+                    volume.m_Volume.gameObject.AddComponent<MixtureLayer>();
+                }
+                foreach (MixtureLayer layer in bowl.GetComponentsInChildren<MixtureLayer>())
+                {
+                    layer.renderer.enabled = !layer.name.EndsWith("Vortex");
+                }
                 bowl.gameObject.AddComponent<MixingToolController>();
             }
-            if (name == "Blender")
-            {
-                PrefabBuilder.Build(typeof(SmoothieLiquidMixture), "Liquid", bowl.transform);
-            }
-            bowl.gameObject.AddComponent<BowlTransferController>().m_MixtureController = bowl.GetComponentInChildren<DynamicLiquidMixture>();
             foreach (Transform part in bowl.GetComponentsInChildren<Transform>(true))
             {
                 part.localPosition = Vector3.zero;
             }
             bowl.m_AddIngredientAnchor.localPosition = new Vector3(0f, 150f, 0f);
+            AddBowlApplianceParts(bowl);
         });
     }
 

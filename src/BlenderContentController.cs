@@ -45,18 +45,12 @@ public class BlenderContentController : BowlContentController
     }
 
     /// <summary>
-    /// A liquid mixture in the blender rises with the layers.
+    /// The blender is full when its layers reach m_MaxLayersHeight.
     /// </summary>
-    protected override void UpdateContent()
+    protected override float GetFillRatio()
     {
-        base.UpdateContent();
-
-        DynamicLiquidMixture liquidMixture = CurrentBowlContent as DynamicLiquidMixture;
-        if (liquidMixture != null)
-        {
-            CreateLayerController();
-            liquidMixture.SetMixtureRatio(Mathf.Clamp01(m_BlenderLayerController.TotalHeight / m_MaxLayersHeight));
-        }
+        CreateLayerController();
+        return Mathf.Clamp01(m_BlenderLayerController.TotalHeight / m_MaxLayersHeight);
     }
 
     #endregion

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows what a bowl holds. The bowl's ingredients fill its content (a scalable mixture or a liquid
-/// mixture, found under the bowl): the listed powder ingredients fill the powder volume, all the
-/// others the liquid one, m_FullQuantity of them filling it. Ingredients with a prefab in the
+/// Shows what a bowl holds. The bowl's ingredients fill its scalable mixture: the listed powder
+/// ingredients fill the powder volume, all the others the liquid one, m_FullQuantity of them filling
+/// it; what is poured in (not transferred) raises its liquid mixture as well. Ingredients with a prefab in the
 /// SpecialIngredient folder also get their own special ingredient in the bowl, and melting ones
 /// melt while the bowl is stirred.
 /// </summary>
@@ -159,17 +159,16 @@ public class BowlContentController : MonoBehaviour
     }
 
     /// <summary>
-    /// Bottom middle of the bowl, where dropped ingredients land.
+    /// Bottom middle of what the bowl itself draws, where dropped ingredients land.
     /// </summary>
     public Vector3 GetBottomPosition()
     {
-        Vector3 min;
-        Vector3 max;
-        if (!GetRenderBounds(Bowl.gameObject, out min, out max))
+        if (Bowl.renderer == null)
         {
             return Bowl.transform.position;
         }
-        return new Vector3((min.x + max.x) * 0.5f, min.y, Bowl.transform.position.z);
+        Bounds bounds = Bowl.renderer.bounds;
+        return new Vector3(bounds.center.x, bounds.min.y, Bowl.transform.position.z);
     }
 
     /// <summary>
@@ -217,6 +216,14 @@ public class BowlContentController : MonoBehaviour
             }
         }
 
+        if (quantity > 0f && !isTransfer)
+        {
+            foreach (DynamicLiquidMixture liquidMixture in Bowl.GetComponentsInChildren<DynamicLiquidMixture>(true))
+            {
+                liquidMixture.m_FullRatio = GetFillRatio();
+            }
+        }
+
         UpdateContent();
     }
 
@@ -225,8 +232,20 @@ public class BowlContentController : MonoBehaviour
     #region Protected Methods
 
     /// <summary>
-    /// Shows the bowl's content on its mixture: liquid and powder ratios and average tint for a
-    /// scalable mixture, the fill ratio for a liquid mixture.
+    /// How full the bowl is, 0 to 1: what it holds over m_FullQuantity.
+    /// </summary>
+    protected virtual float GetFillRatio()
+    {
+        float quantity = 0f;
+        foreach (float ingredientQuantity in Bowl.Content.Values)
+        {
+            quantity += ingredientQuantity;
+        }
+        return Mathf.Clamp01(quantity / m_FullQuantity);
+    }
+
+    /// <summary>
+    /// Shows the bowl's content on its scalable mixture: liquid and powder ratios and average tint.
     /// </summary>
     protected virtual void UpdateContent()
     {
@@ -250,11 +269,6 @@ public class BowlContentController : MonoBehaviour
             scalableMixture.UpdateContentAverageTint(Mathf.Clamp01(liquidQuantity / m_FullQuantity), Mathf.Clamp01(powderQuantity / m_FullQuantity), Bowl.GetAverageTint());
         }
 
-        DynamicLiquidMixture liquidMixture = CurrentBowlContent as DynamicLiquidMixture;
-        if (liquidMixture != null)
-        {
-            liquidMixture.SetMixtureRatio(Mathf.Clamp01((liquidQuantity + powderQuantity) / m_FullQuantity));
-        }
     }
 
     /// <summary>

@@ -83,7 +83,7 @@ public class IngredientStepTests : GameTest
         Assert.IsType<MeltingSpecialIngredient>(BowlOf("SaucerPan").BowlContentController.GetLastAddedSpecialIngredient("Butter"));
         Assert.True(BowlOf("SaucerPan").BowlContentController.ContainsMeltingIngredientUnmelt());
 
-        InputScript.Run("wait 1\ndrag Marshmallow(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 0.2\nwait 5");
+        InputScript.Run("wait 1\ndrag Marshmallow(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 0.2\nwait 7");
         Assert.IsType<MixingRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
 
         View mixing = Object.FindObjectOfType(typeof(MixingStepView)) as View;
