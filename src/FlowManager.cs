@@ -312,9 +312,21 @@ public class FlowManager : MonoBehaviour
         }
 
         m_OpenViews.Add(view);
-        view.OnViewLoaded(parameters);
+        StartCoroutine(LoadView(view, parameters));
 
         return view;
+    }
+
+    /// <summary>
+    /// A view is loaded once its Start has run: views hide parts in Start that loading shows.
+    /// </summary>
+    private System.Collections.IEnumerator LoadView(View view, Dictionary<string, object> parameters)
+    {
+        yield return null;
+        if (view != null)
+        {
+            view.OnViewLoaded(parameters);
+        }
     }
     #endregion
 

@@ -11,7 +11,16 @@ namespace UnityEngine
         public string text
         {
             get { return m_Text; }
-            set { m_Text = value; }
+            set
+            {
+                m_Text = value;
+                // The drawn width follows the text, as with a font: a glyph half as wide as the line is high.
+                Renderer drawn = GetComponent<Renderer>();
+                if (drawn != null && value != null)
+                {
+                    drawn.size = new Vector3(value.Length * drawn.size.y / 2f, drawn.size.y, drawn.size.z);
+                }
+            }
         }
     }
 }
