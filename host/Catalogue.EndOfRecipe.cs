@@ -14,6 +14,37 @@ public static partial class Catalogue
             FillScreen(payoff.m_ConfettiMaker);
             payoff.m_DessertPhotoCamera.enabled = false;
         });
+        PrefabBuilder.Register<ConfettiMaker>(SCENE + "Confetti/ConfettiMaker", FillScreen);
+        PrefabBuilder.Register<SpecialOrderItem>(SCENE + "SpecialOrderItem/SpecialOrderItem", item => PrefabBuilder.MakeSolid(item.gameObject, 200f));
+        PrefabBuilder.Register<MainMenuView>(VIEWS + "MainMenuView", menu =>
+        {
+            BuildMainMenu(menu);
+            string orders = ((TextAsset)Resources.Load("Data/SpecialOrders")).text;
+            foreach (MainMenuRecipeCard card in menu.GetComponentsInChildren<MainMenuRecipeCard>())
+            {
+                // A star for each order of the dessert.
+                int count = orders.Split(new[] { "recipe=\"" + card.m_RecipeId + "\"" }, StringSplitOptions.None).Length - 1;
+                card.m_Stars.RemoveRange(count, card.m_Stars.Count - count);
+            }
+        });
+        PrefabBuilder.Register<CustomGalleryView>(VIEWS + "CustomGalleryView", gallery =>
+        {
+            GalleryScrollData list = gallery.m_ScrollData;
+            list.transform.position = new Vector3(-300f, 200f, 0f);
+            list.m_ItemSpacing = new Vector2(200f, 200f);
+            list.m_CellItemPrefab.transform.parent = null;
+            list.m_CellItemPrefab = (GalleryScrollDataCellItem)PrefabBuilder.Build(typeof(CustomGalleryCellItem), "GalleryCard", null);
+            list.m_CellItemPrefab.m_Button.transform.localPosition = Vector3.zero;
+            gallery.m_CloseButton.name = "GalleryCloseButton";
+        });
+        PrefabBuilder.Register<CustomParentPageView>(VIEWS + "CustomParentPageView", page => page.m_SettingsButton.name = "ParentSettingsButton");
+        PrefabBuilder.Register<CustomSettingsView>(VIEWS + "CustomSettingsView", settings =>
+        {
+            settings.m_RestorePurchasesButton.name = "SettingsRestoreButton";
+            settings.m_CloseButton.name = "SettingsCloseButton";
+            FAQAutoFlowTextManager faq = (FAQAutoFlowTextManager)PrefabBuilder.Build(typeof(FAQAutoFlowTextManager), "FAQ", settings.transform);
+            Flow(faq.m_TextArea, null, 0f, 0f);
+        });
         PrefabBuilder.Register<FinalStepView>(VIEWS + "FinalStepView", BuildRecipeCard);
         PrefabBuilder.Register<CustomFinalStepView>(VIEWS + "CustomFinalStepView", BuildRecipeCard);
     }

@@ -66,6 +66,8 @@ public class FlowManager : MonoBehaviour
         { "OPEN_GALLERY_ITEM",          new FlowAction("CustomFinalStepView", true) },
         { "GO_TO_PARENT_PAGE",          new FlowAction("CustomParentPageView", true) },
         { "GO_TO_PHOTO_LIBRARY_POPUP",  new FlowAction("PhotoLibraryPopupView", true) },
+        { "GO_TO_GALLERY",              new FlowAction("CustomGalleryView", true) },
+        { "GO_TO_SETTINGS",             new FlowAction("CustomSettingsView", true) },
     };
     #endregion
 

@@ -1,19 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// Parent page, with a button restoring the purchases made on the store.
+/// Parent page: the parents' album of recipe cards (with sharing), the settings, and a button restoring
+/// the purchases made on the store.
 /// </summary>
 public class ParentPageView : View
 {
     #region Constants
 
     private const string LOCALIZED_KEY_PURCHASE_RESTRICTED = "PURCHASE_RESTRICTED_MSG";
+    private const string FLOW_ACTION_GALLERY = "GO_TO_GALLERY";
+    private const string FLOW_ACTION_SETTINGS = "GO_TO_SETTINGS";
 
     #endregion
 
     #region Editor
 
     public UIButton m_RestorePurchasesButton;
+    public UIButton m_AlbumButton;
+    public UIButton m_SettingsButton;
 
     #endregion
 
@@ -26,6 +31,15 @@ public class ParentPageView : View
         if (m_RestorePurchasesButton != null && m_RestorePurchasesButton.IsFired(subject, args))
         {
             HandleRestorePurchasesPressed();
+        }
+        else if (m_AlbumButton != null && m_AlbumButton.IsFired(subject, args))
+        {
+            Telemetry.ParentPageAlbumClicked();
+            FlowManager.Instance.TriggerAction(FLOW_ACTION_GALLERY, null, null);
+        }
+        else if (m_SettingsButton != null && m_SettingsButton.IsFired(subject, args))
+        {
+            FlowManager.Instance.TriggerAction(FLOW_ACTION_SETTINGS, null, null);
         }
     }
 

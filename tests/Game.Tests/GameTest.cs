@@ -38,12 +38,14 @@ public abstract class GameTest : IDisposable
 
     /// <summary>
     /// From the main menu, picks the recipe as the menu does and opens its step of the given index, as
-    /// the flow opens the current step once the menu has closed. Gives the step's view.
+    /// the flow opens the current step once the menu has closed. Gives the step's view. setUp runs once the
+    /// recipe is loaded, to give it what the steps before would have added.
     /// </summary>
-    protected static View StartAtStep(string recipe, int stepIndex)
+    protected static View StartAtStep(string recipe, int stepIndex, Action setUp = null)
     {
         GameScene.Start();
         RecipeManager.Instance.LoadRecipe(recipe);
+        setUp?.Invoke();
         for (int i = 0; i < stepIndex; i++)
         {
             RecipeManager.Instance.GoToNextStep();
