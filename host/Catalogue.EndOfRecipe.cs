@@ -77,9 +77,9 @@ public static partial class Catalogue
         card.m_RecipeScreenshot.size = new Vector3(200f, 200f, 1f);
         Place(card.m_RecipeScreenshot, card.m_RecipeScreenshotContainer.transform, 0f, 0f);
         Place(card.m_IngredientsTitleText, title, 0f, -60f);
-        Flow(card.m_IngredientListText, title, -150f, -100f);
+        card.m_IngredientListText = Flow(Shared(card.m_IngredientListText), title, -150f, -100f);
         Place(card.m_InstructionsTitleText, title, 0f, -300f);
-        Flow(card.m_InstructionsListText, title, -150f, -340f);
+        card.m_InstructionsListText = Flow(Shared(card.m_InstructionsListText), title, -150f, -340f);
         card.m_RecipeCollider.transform.parent = content;
         card.m_LineHeight = 30f;
         card.m_BottomLogo.SetActive(false);
@@ -113,9 +113,18 @@ public static partial class Catalogue
     }
 
     /// <summary>
+    /// The card's lists lay out as sharing text areas (wrapped lines indented), in place of the wired ones.
+    /// </summary>
+    private static TextArea Shared(TextArea wired)
+    {
+        wired.transform.parent = null;
+        return (TextArea)PrefabBuilder.Build(typeof(SharingTextArea), wired.name, null);
+    }
+
+    /// <summary>
     /// A text area 400 wide, its word prefabs (normal and bold) as assets out of the view.
     /// </summary>
-    private static void Flow(TextArea area, Transform parent, float x, float y)
+    private static TextArea Flow(TextArea area, Transform parent, float x, float y)
     {
         if (parent != null)
         {
@@ -130,6 +139,7 @@ public static partial class Catalogue
         Field("m_LineHeight").SetValue(area, 30f);
         Field("m_WordSpacing").SetValue(area, 10f);
         ((BoxCollider)Field("m_TextBounds").GetValue(area)).size = new Vector3(400f, 30f, 1f);
+        return area;
     }
 
     private static FieldInfo Field(string name)
