@@ -24,7 +24,11 @@ public static partial class Catalogue
             {
                 // A star for each order of the dessert.
                 int count = orders.Split(new[] { "recipe=\"" + card.m_RecipeId + "\"" }, StringSplitOptions.None).Length - 1;
-                card.m_Stars.RemoveRange(count, card.m_Stars.Count - count);
+                for (int i = card.m_Stars.Count - 1; i >= count; i--)
+                {
+                    card.m_Stars[i].transform.parent = null;
+                    card.m_Stars.RemoveAt(i);
+                }
             }
         });
         PrefabBuilder.Register<CustomGalleryView>(VIEWS + "CustomGalleryView", gallery =>

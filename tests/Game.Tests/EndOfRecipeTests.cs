@@ -31,9 +31,9 @@ public class EndOfRecipeTests : GameTest
     }
 
     [Theory]
-    [InlineData("CakePops", 7, "Nothing", "BlueberryCakePops", "VO: FriendsOrders/SSCSS_Ordercomplete_generic_fail")]
-    [InlineData("CandyApple", 5, "GreenApple", "LemonCandyApple", "VO: FriendsOrders/SSCSS_OrderCompleted_Lemon")]
-    public void PayoffPhotographsTheDessertChecksTheOrderAndEndsOnceTheConfettiHasLanded(string recipe, int payoff, string item, string order, string vo)
+    [InlineData("CakePops", 7, "StickBlue", "BlueberryCakePops", "VO: FriendsOrders/SSCSS_Ordercomplete_generic_fail", false)]
+    [InlineData("CandyApple", 5, "GreenApple", "LemonCandyApple", "VO: FriendsOrders/SSCSS_OrderCompleted_Lemon", true)]
+    public void PayoffPhotographsTheDessertChecksTheOrderAndEndsOnceTheConfettiHasLanded(string recipe, int payoff, string item, string order, string vo, bool completed)
     {
         View view = StartWith(recipe, payoff, item);
 
@@ -43,7 +43,7 @@ public class EndOfRecipeTests : GameTest
         Run(6f);
         Assert.True(Logged("Special order: " + LocalizationManager.Instance.GetLocalizedString(order)));
         Assert.True(Logged(vo));
-        Assert.Equal(item != "Nothing", SaveManager.Instance.IsSpecialOrderCompleted(order));
+        Assert.Equal(completed, SaveManager.Instance.IsSpecialOrderCompleted(order));
         Assert.True(File.Exists(Path.Combine(m_SaveFolder, "SpecialOrders", order + ".PNG")));
         Assert.False(Logged("View opened: FinalStepView"));
 
