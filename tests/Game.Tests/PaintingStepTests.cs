@@ -38,10 +38,20 @@ public class PaintingStepTests : GameTest
         Assert.IsType<AddIngredientsRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
     }
 
+    /// <summary>
+    /// What the earlier stick step leaves: a stick, whose first child is its sprite, on the cake pop's anchor.
+    /// </summary>
+    private static void PutStickOnCakePop()
+    {
+        GameObject stick = new GameObject("Stick");
+        new GameObject("StickSprite").AddComponent<BudgeSprite>().transform.parent = stick.transform;
+        ((CakePop)RecipeManager.Instance.DessertsInRecipe["CakePop"]).m_StickAnchor.SetItem("StickPink", stick);
+    }
+
     [Fact]
     public void IcingPaintsThePickedColourNamesItForTheCardAndShowsNext()
     {
-        StartAtStep("CakePops", 5);
+        StartAtStep("CakePops", 5, PutStickOnCakePop);
         IcingCanvas canvas = Find<IcingCanvas>();
         IcingScrollDataItem blue = (IcingScrollDataItem)GameObject.Find("Blue").GetComponent<ItemContainer>().ScrollDataItem;
 
@@ -60,7 +70,7 @@ public class PaintingStepTests : GameTest
     [Fact]
     public void ToolButtonsSwitchToolsAndALockedOneOpensTheStore()
     {
-        StartAtStep("CakePops", 5);
+        StartAtStep("CakePops", 5, PutStickOnCakePop);
         Assert.True(Button("Sprinkles").m_SelectedVisual.activeSelf);
 
         InputScript.Run("tap IcingPenButton(Clone)");
