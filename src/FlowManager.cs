@@ -66,6 +66,8 @@ public class FlowManager : MonoBehaviour
         { "OPEN_GALLERY_ITEM",          new FlowAction("CustomFinalStepView", true) },
         { "GO_TO_PARENT_PAGE",          new FlowAction("CustomParentPageView", true) },
         { "GO_TO_PHOTO_LIBRARY_POPUP",  new FlowAction("PhotoLibraryPopupView", true) },
+        { "GO_TO_GALLERY",              new FlowAction("CustomGalleryView", true) },
+        { "GO_TO_SETTINGS",             new FlowAction("CustomSettingsView", true) },
     };
     #endregion
 
@@ -312,9 +314,21 @@ public class FlowManager : MonoBehaviour
         }
 
         m_OpenViews.Add(view);
-        view.OnViewLoaded(parameters);
+        StartCoroutine(LoadView(view, parameters));
 
         return view;
+    }
+
+    /// <summary>
+    /// A view is loaded once its Start has run: views hide parts in Start that loading shows.
+    /// </summary>
+    private System.Collections.IEnumerator LoadView(View view, Dictionary<string, object> parameters)
+    {
+        yield return null;
+        if (view != null)
+        {
+            view.OnViewLoaded(parameters);
+        }
     }
     #endregion
 
