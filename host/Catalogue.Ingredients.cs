@@ -4,8 +4,8 @@ using System.Reflection;
 using UnityEngine;
 
 /// <summary>
-/// Bowls, ingredient objects, special ingredients, mixing and cutting tools, the cuttable and droppable
-/// fruits, and the scene setups of the ingredient, mixing and cutting step views.
+/// Bowls, ingredient objects, special ingredients, mixing tools, knives, the cuttable and droppable
+/// fruits, and the trays and scene setups of the ingredient, mixing and cutting step views.
 /// </summary>
 public static partial class Catalogue
 {
@@ -25,15 +25,15 @@ public static partial class Catalogue
 
         foreach (string name in new[] { "CakeMix", "Milk", "Sugar", "CornSyrup", "Cereal", "Spinach" })
         {
-            Ingredient<TiltableIngredientObject>(name);
+            Ingredient<TiltableIngredientObject>(name, null);
         }
         foreach (string name in new[] { "RedFoodColoring", "Chia", "Flax", "Hazelnut", "Honey", "PeanutButter", "WhiteChocolate", "MilkChocolate", "DarkChocolate" })
         {
-            Ingredient<UnitTiltableIngredientObject>(name);
+            Ingredient<UnitTiltableIngredientObject>(name, null);
         }
         foreach (string name in new[] { "OrangeJuice", "AppleJuice", "Yogurt" })
         {
-            Ingredient<JuiceIngredientObject>(name);
+            Ingredient<JuiceIngredientObject>(name, null);
         }
         Ingredient<TappableIngredientObject>("Egg", egg => egg.m_NumberOfTap = 2);
         Ingredient<TappableIngredientObject>("RedApple", apple => apple.m_NumberOfTap = 1);
@@ -48,16 +48,6 @@ public static partial class Catalogue
             PrefabBuilder.Register<MeltingSpecialIngredient>(SCENE + "SpecialIngredient/" + name);
         }
         PrefabBuilder.Register<TiltHint>(SCENE + "Hints/TiltHint", hint => PrefabBuilder.MakeSolid(hint.gameObject));
-
-        MixingTool<MixingTool>("Whisk");
-        MixingTool<MixingTool>("WoodenSpoon");
-        MixingTool<AutomaticMixingTool>("BlenderMotor");
-
-        View<MixingStepView>("MixingStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 3, setup =>
-        {
-            setup.m_BowlAnchor.position = new Vector3(0f, -50f, 0f);
-            setup.m_MixToolStartAnchor.position = new Vector3(-350f, 150f, 0f);
-        }));
         foreach (string stick in STICKS)
         {
             Resources.Register(SCENE + "Stick/" + stick, () =>
@@ -67,99 +57,73 @@ public static partial class Catalogue
                 return item;
             });
         }
+        foreach (string fruit in FRUITS)
+        {
+            PrefabBuilder.Register<SlicingSequence>(SCENE + "IngredientObject/Cuttable/" + fruit, cuttable => PrefabBuilder.MakeSolid(cuttable.gameObject, 100f));
+            PrefabBuilder.Register<DroppableIngredient>(SCENE + "IngredientObject/Droppable/" + fruit, droppable => droppable.m_ParticleSystems[0].transform.localPosition = Vector3.zero);
+        }
+
+        // The mixing tools: dragged around the bowl by a wide touch zone, their hint beside them.
+        foreach (string name in new[] { "Whisk", "WoodenSpoon", "BlenderMotor" })
+        {
+            PrefabBuilder.Register(name == "BlenderMotor" ? typeof(AutomaticMixingTool) : typeof(MixingTool), SCENE + "ApplianceTool/" + name, c =>
+            {
+                MixingTool tool = (MixingTool)c;
+                OwnTouchable(tool, ref tool.m_TouchableObject, 200f);
+                tool.m_FadingStartAnchor.localPosition = new Vector3(0f, 40f, 0f);
+                tool.m_HintAnimation.transform.localPosition = new Vector3(80f, 0f, 0f);
+            });
+        }
+        // The knives, moved by the step rather than dragged, and their buttons.
+        foreach (string name in new[] { "RegularKnife", "FineKnife" })
+        {
+            PrefabBuilder.Register(name == "FineKnife" ? typeof(FineKnife) : typeof(RegularKnife), SCENE + "ApplianceTool/" + name, c =>
+            {
+                CuttingTool knife = (CuttingTool)c;
+                OwnTouchable(knife, ref knife.m_TouchableObject, 80f);
+                knife.m_TouchableObject.IsDraggable = false;
+                if (knife is RegularKnife)
+                {
+                    ((RegularKnife)knife).m_Displacement = new Vector3(10f, 0f, 0f);
+                }
+            });
+            PrefabBuilder.Register<ApplianceButton>(SCENE + "ApplianceButton/" + name, button => PrefabBuilder.MakeSolid(button.gameObject, 100f));
+        }
+
+        View<MixingStepView>("MixingStepView", view =>
+        {
+            view.m_SceneSetups = Setups(view.m_SceneSetups, 3, setup =>
+            {
+                setup.m_BowlAnchor.position = new Vector3(0f, -50f, 0f);
+                setup.m_MixToolStartAnchor.position = new Vector3(-350f, 150f, 0f);
+            });
+            view.GetComponent<MixingStepListener>().m_LoopSFXLoop = Resources.Load("Audio/SFX/MixingLoop", typeof(AudioClip)) as AudioClip;
+        });
         View<AddToAnchorsStepView>("AddToAnchorsStepView", view =>
         {
-            view.m_ContainerAnchor.position = new Vector3(0f, 0f, 0f);
+            view.m_ContainerAnchor.position = Vector3.zero;
             Tray(view, STICKS);
         });
         View<ChooseIngredientStepView>("ChooseIngredientStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 1, setup =>
         {
             setup.m_BowlAnchor.position = new Vector3(200f, -50f, 0f);
             setup.m_IngredientAnchors[0].position = new Vector3(-350f, -150f, 0f);
-            setup.m_IngredientAnchors.Add(Anchor(setup, "IngredientAnchor1", new Vector3(-150f, -150f, 0f)));
+            Transform anchor = new GameObject("IngredientAnchor1").transform;
+            anchor.parent = setup.transform;
+            anchor.position = new Vector3(-150f, -150f, 0f);
+            setup.m_IngredientAnchors.Add(anchor);
         }));
-        foreach (string fruit in FRUITS)
-        {
-            PrefabBuilder.Register<SlicingSequence>(SCENE + "IngredientObject/Cuttable/" + fruit, cuttable => PrefabBuilder.MakeSolid(cuttable.gameObject, 100f));
-            PrefabBuilder.Register<DroppableIngredient>(SCENE + "IngredientObject/Droppable/" + fruit, droppable => droppable.m_ParticleSystems[0].transform.localPosition = Vector3.zero);
-        }
-        Knife<RegularKnife>("RegularKnife", knife => knife.m_Displacement = new Vector3(10f, 0f, 0f));
-        Knife<FineKnife>("FineKnife", null);
-        View<FruitPopIngredientCuttingStepView>("FruitPopIngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
-        View<IngredientCuttingStepView>("IngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
+        View<AddIngredientsStepView>("AddIngredientsStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 2, AddLayout));
         View<AddDynamicIngredientsStepView<AddDynamicIngredientsRecipeStep>>("AddDynamicIngredientsStepView", view => DynamicView(view, view.m_SceneSetups));
         View<SmoothieDynamicIngredientsStepView>("SmoothieDynamicIngredientsStepView", view => DynamicView(view, view.m_SceneSetups));
-        View<AddIngredientsStepView>("AddIngredientsStepView", view => view.m_SceneSetups = Setups(view.m_SceneSetups, 2, AddLayout));
-    }
-
-    private static void AddLayout(AddIngredientsSceneSetup setup)
-    {
-        setup.m_IngredientAnchor.position = new Vector3(-250f, -150f, 0f);
-        setup.m_BowlAnchor.position = new Vector3(200f, -50f, 0f);
-        setup.m_SlideBowlInOut = true;
-    }
-
-    private static Transform Anchor(Component owner, string name, Vector3 position)
-    {
-        Transform anchor = new GameObject(name).transform;
-        anchor.parent = owner.transform;
-        anchor.position = position;
-        return anchor;
-    }
-
-    /// <summary>
-    /// A view's tray at the top of the screen, holding the given items (each with its touchable).
-    /// </summary>
-    private static TrayController Tray(Component view, params string[] items)
-    {
-        TrayController tray = (TrayController)PrefabBuilder.Build(typeof(TrayController), "Tray", view.transform);
-        tray.transform.position = new Vector3(-300f, 300f, 0f);
-        for (int i = 0; i < items.Length; i++)
-        {
-            GameObject item = new GameObject(items[i]);
-            item.transform.parent = tray.transform;
-            item.transform.localPosition = new Vector3(i * 120f, 0f, 0f);
-            PrefabBuilder.MakeSolid(item, 100f);
-            item.AddComponent<TouchableObject>();
-            item.AddComponent<ItemContainer>().m_ItemId = items[i];
-        }
-        return tray;
-    }
-
-    /// <summary>
-    /// Registers a step view again, with its listeners, configured for its items.
-    /// </summary>
-    private static void View<T>(string name, Action<T> configure) where T : Component
-    {
-        Type[] types = STEP_VIEWS[name];
-        PrefabBuilder.Register(types[0], VIEWS + name, main =>
-        {
-            for (int i = 1; i < types.Length; i++)
-            {
-                main.gameObject.AddComponent(types[i]);
-            }
-            configure((T)main);
-        });
-    }
-
-    /// <summary>
-    /// A view's scene setups, one for each scene setup index the recipes use, laid out alike.
-    /// </summary>
-    private static T[] Setups<T>(T[] wired, int count, Action<T> layout) where T : Component
-    {
-        T[] setups = new T[count];
-        for (int i = 0; i < count; i++)
-        {
-            setups[i] = i == 0 ? wired[0] : (T)PrefabBuilder.Build(typeof(T), "SceneSetup" + i, wired[0].transform.parent);
-            layout(setups[i]);
-        }
-        return setups;
+        View<FruitPopIngredientCuttingStepView>("FruitPopIngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
+        View<IngredientCuttingStepView>("IngredientCuttingStepView", view => CuttingView(view, view.m_SceneSetups));
     }
 
     /// <summary>
     /// A bowl: its collider is the zone ingredients are dragged into, the add anchor above it, its
     /// content shown by a content controller and, for a bowl that is stirred, a mixture (the listed
-    /// ingredients are powders) and its mixing tool controller; then the parts of the other steps.
+    /// ingredients are powders, the vortices hidden until stirred) and its mixing tool controller.
     /// </summary>
     private static void Bowl<T>(string name, Type mixture, params string[] powders) where T : Bowl
     {
@@ -191,16 +155,45 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// A mixing tool: the player drags it around the bowl (a wide touch zone); its hint beside it.
+    /// An ingredient object; a tiltable one is dragged alone, as pouring follows the device's tilt.
     /// </summary>
-    private static void MixingTool<T>(string name) where T : MixingTool
+    private static void Ingredient<T>(string name, Action<T> configure) where T : IngredientObject
     {
-        PrefabBuilder.Register<T>(SCENE + "ApplianceTool/" + name, tool =>
+        PrefabBuilder.Register<T>(SCENE + "IngredientObject/" + name, ingredient =>
         {
-            OwnTouchable(tool, ref tool.m_TouchableObject, 200f);
-            tool.m_FadingStartAnchor.localPosition = new Vector3(0f, 40f, 0f);
-            tool.m_HintAnimation.transform.localPosition = new Vector3(80f, 0f, 0f);
+            OwnTouchable(ingredient, ref ingredient.m_TouchableObject, 80f);
+            Set(ingredient.m_TouchableObject, "m_IsUniqueSelectableObject", ingredient is TiltableIngredientObject);
+            if (configure != null)
+            {
+                configure(ingredient);
+            }
         });
+    }
+
+    /// <summary>
+    /// Puts the touchable on the item's own object, so a drag moves the item, in place of the wired
+    /// child; the item's parts are gathered on it and only its own collider is touched.
+    /// </summary>
+    private static void OwnTouchable(Component item, ref TouchableObject touchable, float size)
+    {
+        touchable.gameObject.SetActive(false);
+        foreach (Collider collider in item.GetComponentsInChildren<Collider>(true))
+        {
+            collider.enabled = false;
+        }
+        foreach (Transform part in item.GetComponentsInChildren<Transform>(true))
+        {
+            part.localPosition = Vector3.zero;
+        }
+        touchable = item.gameObject.AddComponent<TouchableObject>();
+        PrefabBuilder.MakeSolid(item.gameObject, size);
+    }
+
+    private static void AddLayout(AddIngredientsSceneSetup setup)
+    {
+        setup.m_IngredientAnchor.position = new Vector3(-250f, -150f, 0f);
+        setup.m_BowlAnchor.position = new Vector3(200f, -50f, 0f);
+        setup.m_SlideBowlInOut = true;
     }
 
     /// <summary>
@@ -210,23 +203,6 @@ public static partial class Catalogue
     {
         AddLayout(setups[0]);
         Tray(view);
-    }
-
-    /// <summary>
-    /// A knife and its button in the appliance menu; the knife is moved by the step, not dragged.
-    /// </summary>
-    private static void Knife<T>(string name, Action<T> configure) where T : CuttingTool
-    {
-        PrefabBuilder.Register<T>(SCENE + "ApplianceTool/" + name, knife =>
-        {
-            OwnTouchable(knife, ref knife.m_TouchableObject);
-            knife.m_TouchableObject.IsDraggable = false;
-            if (configure != null)
-            {
-                configure(knife);
-            }
-        });
-        PrefabBuilder.Register<ApplianceButton>(SCENE + "ApplianceButton/" + name, button => PrefabBuilder.MakeSolid(button.gameObject, 100f));
     }
 
     /// <summary>
@@ -244,39 +220,40 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// An ingredient object: the root is what the player drags (its collider and touchable).
+    /// A view's tray at the top of the screen, holding the given items (each with its touchable).
     /// </summary>
-    private static void Ingredient<T>(string name, Action<T> configure = null) where T : IngredientObject
+    private static void Tray(Component view, params string[] items)
     {
-        PrefabBuilder.Register<T>(SCENE + "IngredientObject/" + name, ingredient =>
+        Component tray = PrefabBuilder.Build(typeof(TrayController), "Tray", view.transform);
+        tray.transform.position = new Vector3(-300f, 300f, 0f);
+        for (int i = 0; i < items.Length; i++)
         {
-            OwnTouchable(ingredient, ref ingredient.m_TouchableObject);
-            // Pouring follows the device's tilt, so one tiltable at a time.
-            Set(ingredient.m_TouchableObject, "m_IsUniqueSelectableObject", ingredient is TiltableIngredientObject);
-            if (configure != null)
-            {
-                configure(ingredient);
-            }
-        });
+            GameObject item = new GameObject(items[i]);
+            item.transform.parent = tray.transform;
+            item.transform.localPosition = new Vector3(i * 120f, 0f, 0f);
+            PrefabBuilder.MakeSolid(item, 100f);
+            item.AddComponent<TouchableObject>();
+            item.AddComponent<ItemContainer>().m_ItemId = items[i];
+        }
+    }
+
+    private static void View<T>(string name, Action<T> configure) where T : Component
+    {
+        RegisterStepView(name, view => configure((T)view));
     }
 
     /// <summary>
-    /// Puts the touchable on the item's own object, so dragging moves the item, in place of the wired
-    /// child; the item's parts are gathered on it and only its own collider is touched.
+    /// A view's scene setups, one for each scene setup index the recipes use, laid out alike.
     /// </summary>
-    private static void OwnTouchable(Component item, ref TouchableObject touchable, float size = 80f)
+    private static T[] Setups<T>(T[] wired, int count, Action<T> layout) where T : Component
     {
-        touchable.gameObject.SetActive(false);
-        foreach (Collider collider in item.GetComponentsInChildren<Collider>(true))
+        T[] setups = new T[count];
+        for (int i = 0; i < count; i++)
         {
-            collider.enabled = false;
+            setups[i] = i == 0 ? wired[0] : (T)PrefabBuilder.Build(typeof(T), "SceneSetup" + i, wired[0].transform.parent);
+            layout(setups[i]);
         }
-        foreach (Transform part in item.GetComponentsInChildren<Transform>(true))
-        {
-            part.localPosition = Vector3.zero;
-        }
-        touchable = item.gameObject.AddComponent<TouchableObject>();
-        PrefabBuilder.MakeSolid(item.gameObject, size);
+        return setups;
     }
 
     /// <summary>
