@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>
 /// Shows what a bowl holds. The bowl's ingredients fill its scalable mixture: the listed powder
 /// ingredients fill the powder volume, all the others the liquid one, m_FullQuantity of them filling
-/// it; what is poured in (not transferred) raises its liquid mixture as well. Ingredients with a prefab in the
-/// SpecialIngredient folder also get their own special ingredient in the bowl, and melting ones
-/// melt while the bowl is stirred.
+/// it; what is poured in (not transferred) raises its liquid mixture as well. Ingredients with a
+/// prefab in the SpecialIngredient folder also get their own special ingredient in the bowl, and
+/// melting ones melt while the bowl is stirred.
 /// </summary>
 public class BowlContentController : MonoBehaviour
 {
@@ -268,7 +268,6 @@ public class BowlContentController : MonoBehaviour
         {
             scalableMixture.UpdateContentAverageTint(Mathf.Clamp01(liquidQuantity / m_FullQuantity), Mathf.Clamp01(powderQuantity / m_FullQuantity), Bowl.GetAverageTint());
         }
-
     }
 
     /// <summary>
