@@ -55,7 +55,12 @@ public static partial class Catalogue
         }
 
         PrefabBuilder.Register<MainMenuView>(VIEWS + "MainMenuView", BuildMainMenu);
-        PrefabBuilder.Register<PausePopupView>(VIEWS + "PausePopupView", popup => popup.m_VoiceOverButton = popup.m_PausePanel.m_VoiceOverButton);
+        PrefabBuilder.Register<PausePopupView>(VIEWS + "PausePopupView", popup =>
+        {
+            popup.m_VoiceOverButton = popup.m_PausePanel.m_VoiceOverButton;
+            popup.m_PausePanel.m_CloseButton.name = "ContinueButton";
+            popup.m_PausePanel.m_OpenButtonPanel = (SidePanel)PrefabBuilder.Build(typeof(SidePanel), "OpenButtonPanel", popup.transform);
+        });
         PrefabBuilder.Register<CustomGalleryView>(VIEWS + "CustomGalleryView");
         PrefabBuilder.Register<CustomParentPageView>(VIEWS + "CustomParentPageView");
         PrefabBuilder.Register<CustomSettingsView>(VIEWS + "CustomSettingsView");

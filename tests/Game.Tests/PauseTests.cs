@@ -1,0 +1,48 @@
+using UnityEngine;
+using Xunit;
+
+public class PauseTests : GameTest
+{
+    [Fact]
+    public void ThePausePanelPausesShowsTheOrderAndContinues()
+    {
+        StartAtStep("CakePops", 2);
+        InputScript.Run("tap PauseButton\nwait 1");
+
+        Assert.True(Logged("View opened: PausePopupView"));
+        Assert.True(PauseManager.Instance.IsPaused);
+        Assert.True(Logged("Special order: "));
+
+        InputScript.Run("tap ContinueButton\nwait 1");
+        Assert.False(PauseManager.Instance.IsPaused);
+        Assert.True(Object.FindObjectOfType(typeof(PausePopupView)) == null);
+        Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(BakeStepView)) as View).State);
+    }
+
+    [Fact]
+    public void HomeQuitsTheRecipeToTheMenu()
+    {
+        StartAtStep("CakePops", 2);
+        InputScript.Run("tap PauseButton\nwait 1\ntap HomeButton\nwait 4");
+
+        Assert.True(RecipeManager.Instance.Recipe == null);
+        Assert.False(PauseManager.Instance.IsPaused);
+        Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(MainMenuView)) as View).State);
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
+    public void TheVoiceOverButtonTurnsVoiceOffAndOnAndTheChoiceIsSaved()
+    {
+        StartAtStep("CakePops", 2);
+        InputScript.Run("tap PauseButton\nwait 1\ntap VoiceOverButton\nwait 1");
+
+        Assert.False(AudioManager.Instance.IsVOEnabled);
+        EngineHost.Reset();
+        Assert.False(SaveManager.Instance.IsVOSFXOn);
+
+        StartAtStep("CakePops", 2);
+        InputScript.Run("tap PauseButton\nwait 1\ntap VoiceOverButton\nwait 1");
+        Assert.True(SaveManager.Instance.IsVOSFXOn);
+    }
+}
