@@ -100,7 +100,7 @@ public class MainMenuRecipeCard : MonoBehaviour
     private void RecordNewlyCompletedOrder()
     {
         SpecialOrder order = RecipeManager.Instance.NewlyCompletedSpecialOrder;
-        if (order == null || order.Recipe == null || order.Recipe.ToString() != m_RecipeId)
+        if (order == null || order.Recipe.ToString() != m_RecipeId)
         {
             return;
         }
