@@ -34,18 +34,11 @@ public class SettingsView : View
     #region Methods
 
     /// <summary>
-    /// Asks the store to restore the purchases, unless purchases are restricted on the device.
+    /// Asks the store to restore the purchases.
     /// </summary>
     protected virtual void HandleRestorePurchasesPressed()
     {
-        if (InAppStore.Instance.IsPurchaseRestricted())
-        {
-            OnPurchaseRestricted();
-        }
-        else
-        {
-            InAppStoreController.Instance.RestoreButtonPressed();
-        }
+        InAppStoreController.Instance.RestoreButtonPressed();
     }
 
     /// <summary>

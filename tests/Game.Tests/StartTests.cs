@@ -39,6 +39,20 @@ public class StartTests : GameTest
     }
 
     [Fact]
+    public void AFreeDessertPlaysItsVOClosesTheMenuAndOpensItsFirstStepWithItsItems()
+    {
+        GameScene.Start();
+        InputScript.Run("wait 1\ntap CakePops\nwait 4");
+
+        Assert.True(Logged("VO: MainMenu/SSCSS_Store02"));
+        Assert.True(Logged("View closed: MainMenuView"));
+        Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(AddIngredientsStepView)) as View).State);
+        Assert.Equal(RecipeItem.eItemState.DISPLAYED, RecipeManager.Instance.BowlsInRecipe["MixingBowl"].ItemState);
+        Assert.NotNull(GameObject.Find("CakeMix(Clone)"));
+        Assert.Empty(EngineHost.Exceptions);
+    }
+
+    [Fact]
     public void ALockedDessertOpensTheStoreUnpaidAndLoadsNothing()
     {
         GameScene.Start();
