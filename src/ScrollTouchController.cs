@@ -24,14 +24,6 @@ public class ScrollTouchController : MonoBehaviour
 
     #region Properties
     /// <summary>
-    /// World position of the finger.
-    /// </summary>
-    internal Vector3 TouchPosition
-    {
-        get { return m_TouchPosition; }
-    }
-
-    /// <summary>
     /// World movement of the finger since the last report, and the seconds it took.
     /// </summary>
     internal Vector3 DeltaPosition

@@ -61,11 +61,6 @@ namespace UnityEngine
             Coroutine.Start(this, routine);
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            Coroutine.Stop(this, routine);
-        }
-
         public void StopAllCoroutines()
         {
             Coroutine.Stop(this, null);

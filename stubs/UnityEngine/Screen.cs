@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: Screen (its size in pixels, 1024x768 unless the host sets it).
+// Part of the Unity engine stand-in: Screen (its size in pixels, 1024x768).
 namespace UnityEngine
 {
     /// <summary>
@@ -6,26 +6,14 @@ namespace UnityEngine
     /// </summary>
     public sealed partial class Screen
     {
-        private static int s_Width = 1024;
-        private static int s_Height = 768;
-
         public static int width
         {
-            get { return s_Width; }
+            get { return 1024; }
         }
 
         public static int height
         {
-            get { return s_Height; }
-        }
-
-        /// <summary>
-        /// Host-facing: the screen's size in pixels.
-        /// </summary>
-        public static void SetResolution(int width, int height, bool fullscreen = true)
-        {
-            s_Width = width;
-            s_Height = height;
+            get { return 768; }
         }
     }
 }

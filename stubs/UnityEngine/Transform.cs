@@ -140,12 +140,6 @@ namespace UnityEngine
         #endregion Position
 
         #region Rotation and scale
-        public Quaternion localRotation
-        {
-            get { return m_LocalRotation; }
-            set { m_LocalRotation = value; }
-        }
-
         public Quaternion rotation
         {
             get { return m_Parent != null ? m_Parent.rotation * m_LocalRotation : m_LocalRotation; }

@@ -58,11 +58,6 @@ namespace UnityEngine
                 return length > 1E-05f ? this / length : zero;
             }
         }
-
-        public void Normalize()
-        {
-            this = normalized;
-        }
         #endregion Properties
 
         #region Functions
