@@ -40,6 +40,7 @@ public static partial class Catalogue
             list.m_CellItemPrefab = (GalleryScrollDataCellItem)PrefabBuilder.Build(typeof(CustomGalleryCellItem), "GalleryCard", null);
             list.m_CellItemPrefab.m_Button.transform.localPosition = Vector3.zero;
             gallery.m_CloseButton.name = "GalleryCloseButton";
+            gallery.m_CloseButton.m_FlowAction = "CLOSE";
             gallery.m_ParentCornerButton.name = "GalleryParentCorner";
         });
         PrefabBuilder.Register<CustomParentPageView>(VIEWS + "CustomParentPageView", page => page.m_SettingsButton.name = "ParentSettingsButton");

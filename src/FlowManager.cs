@@ -250,10 +250,16 @@ public class FlowManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A popup already on top with the same view is not opened a second time.
+    /// A popup already on top with the same view is not opened a second time, nor any popup while a
+    /// new screen waits to open.
     /// </summary>
     private void OpenPopup(string viewName, Dictionary<string, object> parameters)
     {
+        if (m_PendingScreen != null)
+        {
+            return;
+        }
+
         View topView = GetTopView();
         if (topView != null)
         {

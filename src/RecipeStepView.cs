@@ -118,6 +118,10 @@ public class RecipeStepView<T> : View where T : RecipeStep
     {
         if (m_StepState == eStepState.EXITING && HasFocus && !m_IsExitTriggered)
         {
+            if (m_RecipeStep != null)
+            {
+                RecipeManager.Instance.ExitRecipe();
+            }
             ExitToMainMenu(m_RecipeStep is FinalRecipeStep ? FROM_FINAL : FROM_RECIPE);
         }
     }

@@ -29,6 +29,10 @@ public class UIButton : Subject, ITouchable
     /// </summary>
     public int m_UIButtonID;
     public bool m_IsEnabled = true;
+    /// <summary>
+    /// A flow action the button triggers itself when clicked (for a view that doesn't listen to it).
+    /// </summary>
+    public string m_FlowAction;
 
     private TouchableComponent m_TouchableComponent;
     private bool m_IsPressed = false;
@@ -142,6 +146,10 @@ public class UIButton : Subject, ITouchable
             NotifyObservers(ButtonComponent.ButtonState.TAPPED);
         }
         NotifyObservers(eButtonEvent.ON_CLICK_NOTIFY);
+        if (!string.IsNullOrEmpty(m_FlowAction))
+        {
+            FlowManager.Instance.TriggerAction(m_FlowAction, null, null);
+        }
     }
     #endregion ITouchable
 

@@ -154,6 +154,10 @@ public class EndOfRecipeTests : GameTest
         InputScript.Run("tap BackButton\nwait 1");
         Assert.Null(GameObject.Find("BackButton"));
         Assert.NotNull(GameObject.Find("GalleryParentCorner"));
+
+        InputScript.Run("tap GalleryCloseButton\nwait 1");
+        Assert.True(Object.FindObjectOfType(typeof(CustomGalleryView)) == null);
+        Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(MainMenuView)) as View).State);
     }
 
     [Theory]
@@ -191,6 +195,9 @@ public class EndOfRecipeTests : GameTest
         InputScript.Run("tap SettingsRestoreButton\nwait 1");
 
         Assert.True(Logged(answer));
+        InputScript.Run("tap SettingsCloseButton\nwait 1\ntap CloseButton\nwait 6");
+        Assert.True(RecipeManager.Instance.Recipe == null);
+        Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(MainMenuView)) as View).State);
     }
 
     [Fact]

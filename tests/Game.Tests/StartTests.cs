@@ -42,9 +42,10 @@ public class StartTests : GameTest
     public void AFreeDessertPlaysItsVOClosesTheMenuAndOpensItsFirstStepWithItsItems()
     {
         GameScene.Start();
-        InputScript.Run("wait 1\ntap CakePops\nwait 4");
+        InputScript.Run("wait 1\ntap CakePops\ntap BudgeClubButton\nwait 4");
 
         Assert.True(Logged("VO: MainMenu/SSCSS_Store02"));
+        Assert.True(Object.FindObjectOfType(typeof(CustomParentPageView)) == null);
         Assert.True(Logged("View closed: MainMenuView"));
         Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(AddIngredientsStepView)) as View).State);
         Assert.Equal(RecipeItem.eItemState.DISPLAYED, RecipeManager.Instance.BowlsInRecipe["MixingBowl"].ItemState);
