@@ -62,11 +62,11 @@ public class FlowManager : MonoBehaviour
         { "NEXT_STEP",                  new FlowAction(null, false) },
         { "PREVIOUS_STEP",              new FlowAction(null, false, STEP_NAVIGATION_KEY, PREVIOUS_STEP) },
         { "GO_TO_PAUSE_POPUP",          new FlowAction("PausePopupView", true) },
-        { "GO_TO_KIDGALLERY",           new FlowAction("CustomGalleryView", true, "GalleryVersionKey", "KidGalleryVersion") },
+        { "GO_TO_KIDGALLERY",           new FlowAction("CustomGalleryView", true, "GalleryVersionKey", "KidGalleryVersion", "TITLE_LOCALIZED_KEY", "KIDS_GALLERY_TITLE") },
         { "OPEN_GALLERY_ITEM",          new FlowAction("CustomFinalStepView", true) },
         { "GO_TO_PARENT_PAGE",          new FlowAction("CustomParentPageView", true) },
         { "GO_TO_PHOTO_LIBRARY_POPUP",  new FlowAction("PhotoLibraryPopupView", true) },
-        { "GO_TO_GALLERY",              new FlowAction("CustomGalleryView", true) },
+        { "GO_TO_GALLERY",              new FlowAction("CustomGalleryView", true, "TITLE_LOCALIZED_KEY", "GALLERY_TITLE") },
         { "GO_TO_SETTINGS",             new FlowAction("CustomSettingsView", true) },
     };
     #endregion

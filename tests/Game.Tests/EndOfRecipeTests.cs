@@ -146,6 +146,7 @@ public class EndOfRecipeTests : GameTest
 
         InputScript.Run("wait 3\ntap KidGallery\nwait 2");
         Assert.True(Logged("Gallery: 2 cards: Cake Pops, Smoothie"));
+        Assert.Equal("My recipes", (Object.FindObjectOfType(typeof(CustomGalleryView)) as CustomGalleryView).m_Title.text);
         InputScript.Run("tap GalleryCard(Clone)\nwait 2");
 
         Assert.True(Logged("Text: Cake Pops"));
