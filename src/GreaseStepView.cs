@@ -10,10 +10,10 @@ public class GreaseStepView : GreaseStepView<GreaseRecipeStep>
 
 public class GreaseStepView<T> : RevealingStepView<T> where T : RevealingRecipeStep
 {
-	protected override void Awake()
+	protected override void Start()
 	{
-		base.Awake();
-		// Set after base.Awake so this tag replaces any tag the base assigns.
+		base.Start();
+		// Set after base.Start so this tag replaces any tag the base assigns.
 		m_ItemTag = "GreaseObject";
 	}
 	

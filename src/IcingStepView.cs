@@ -10,9 +10,9 @@ public class IcingStepView : IcingStepView<IcingRecipeStep>
 
 public class IcingStepView<T> : RevealingStepView<T>, ITrayListener where T : RevealingRecipeStep
 {
-    protected override void Awake()
+    protected override void Start()
     {
-        base.Awake();
+        base.Start();
         m_ItemTag = "IcingObject";
     }
 
