@@ -1,15 +1,17 @@
-// Stand-in for the studio's rate-this-app service: the app is never rated, and the popup is printed the first time it is asked for.
+// Stand-in for the studio's rate-this-app service: the app is never rated, and the popup is printed the first time it is asked for, which the saves remember across launches.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
-/// Rate-this-app popup. The popup shows once; later requests show nothing, so they return false.
+/// Rate-this-app popup. The popup shows once (a file under Application.persistentDataPath marks it);
+/// later requests show nothing, so they return false.
 /// </summary>
 public class RateThisAppManager
 {
     #region Members
-    private bool m_HasShownPopup = false;
+    private const string ASKED_FILE_NAME = "RateThisAppAsked";
     #endregion Members
 
     #region Singleton Setup
@@ -40,12 +42,13 @@ public class RateThisAppManager
     /// </summary>
     public bool TriggerPopup()
     {
-        if (m_HasShownPopup)
+        string path = Path.Combine(Application.persistentDataPath, ASKED_FILE_NAME);
+        if (File.Exists(path))
         {
             return false;
         }
 
-        m_HasShownPopup = true;
+        File.WriteAllText(path, string.Empty);
         Debug.Log("Popup: rate this app");
         Telemetry.RateAppPopUpAppear();
         return true;

@@ -145,7 +145,7 @@ namespace UnityEngine
         {
             if (!ReferenceEquals(obj, null))
             {
-                EngineHost.QueueDestroy(obj, Time.time + delay);
+                EngineHost.QueueDestroy(obj, EngineHost.s_Time + delay);
             }
         }
 

@@ -6,14 +6,6 @@ using Xunit;
 
 public class EndOfRecipeTests : GameTest
 {
-    public override void Dispose()
-    {
-        InAppStore.Instance.PurchasedProducts.Clear();
-        InAppStore.Instance.SetPurchaseRestricted(false);
-        SharingManager.Instance.IsPhotoLibraryRestricted = false;
-        base.Dispose();
-    }
-
     private static CompletedRecipeData Card()
     {
         return GalleryItemManager.Instance.GalleryItems.Single().Recipe;

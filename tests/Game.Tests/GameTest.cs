@@ -18,9 +18,16 @@ public abstract class GameTest : IDisposable
         GameScene.Load();
     }
 
+    /// <summary>
+    /// Clears the engine, what tests set in the service stand-ins, and the saves.
+    /// </summary>
     public virtual void Dispose()
     {
         EngineHost.Reset();
+        InAppStore.Instance.PurchasedProducts.Clear();
+        InAppStore.Instance.SetPurchaseRestricted(false);
+        SharingManager.Instance.IsPhotoLibraryRestricted = false;
+        BudgeInternetReachability.Instance.SetInternetReachable(true);
         if (Directory.Exists(m_SaveFolder))
         {
             Directory.Delete(m_SaveFolder, true);

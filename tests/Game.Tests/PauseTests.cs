@@ -7,6 +7,7 @@ public class PauseTests : GameTest
     public void ThePausePanelPausesShowsTheOrderAndContinues()
     {
         StartAtStep("CakePops", 2);
+        Run(34.1f); // late in a play, where a float clock rounds above the game's
         InputScript.Run("tap PauseButton\nwait 1");
 
         Assert.True(Logged("View opened: PausePopupView"));

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,7 +18,10 @@ public class StartTests : GameTest
         Assert.True(Logged("Music: Music_MM_Music"));
         Assert.False((Object.FindObjectOfType(typeof(MainMenuView)) as MainMenuView).m_KidGalleryContainer.activeSelf);
         Assert.Empty(CBWrapper.ShownInterstitials);
+        Assert.True(Logged("Popup: rate this app"));
 
+        // The next launch starts the rate-this-app stand-in afresh: only the saves tell it has asked.
+        typeof(RateThisAppManager).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         GameScene.Start();
         Run(1f);
 
