@@ -43,7 +43,11 @@ public static partial class Catalogue
             gallery.m_CloseButton.m_FlowAction = "CLOSE";
             gallery.m_ParentCornerButton.name = "GalleryParentCorner";
         });
-        PrefabBuilder.Register<CustomParentPageView>(VIEWS + "CustomParentPageView", page => page.m_SettingsButton.name = "ParentSettingsButton");
+        PrefabBuilder.Register<CustomParentPageView>(VIEWS + "CustomParentPageView", page =>
+        {
+            page.m_SettingsButton.name = "ParentSettingsButton";
+            page.m_CloseButton.name = "ParentCloseButton";
+        });
         PrefabBuilder.Register<CustomSettingsView>(VIEWS + "CustomSettingsView", settings =>
         {
             settings.m_RestorePurchasesButton.name = "SettingsRestoreButton";
@@ -51,7 +55,6 @@ public static partial class Catalogue
             FAQAutoFlowTextManager faq = (FAQAutoFlowTextManager)PrefabBuilder.Build(typeof(FAQAutoFlowTextManager), "FAQ", settings.transform);
             Flow(faq.m_TextArea, null, 0f, 0f);
         });
-        PrefabBuilder.Register<FinalStepView>(VIEWS + "FinalStepView", BuildRecipeCard);
         PrefabBuilder.Register<CustomFinalStepView>(VIEWS + "CustomFinalStepView", BuildRecipeCard);
     }
 
@@ -70,7 +73,7 @@ public static partial class Catalogue
     /// The card scrolls as one: title, photo, ingredients and instructions under the scroll's content.
     /// Buttons carry their eStepButtons id; back closes the card opened from the gallery.
     /// </summary>
-    private static void BuildRecipeCard<T>(FinalStepView<T> card) where T : FinalRecipeStep
+    private static void BuildRecipeCard(CustomFinalStepView card)
     {
         card.m_ScrollableView.transform.localPosition = Vector3.zero;
         Transform content = card.m_ScrollableView.m_Content;

@@ -31,7 +31,6 @@ public static partial class Catalogue
         { "SmoothieTransferStepView", new[] { typeof(SmoothieTransferStepView) } },
         { "DrinkStepView", new[] { typeof(DrinkStepView) } },
         { "PayoffStepView", new[] { typeof(PayoffStepView) } },
-        { "FinalStepView", new[] { typeof(FinalStepView) } },
         { "CustomFinalStepView", new[] { typeof(CustomFinalStepView) } },
     };
 

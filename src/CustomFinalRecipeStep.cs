@@ -1,7 +1,7 @@
 using System.Security;
 
 /// <summary>
-/// Final recipe card of the fruit pops, whose texts merge the fruits cut and the liquids added.
+/// Final recipe card of every recipe; the fruit pops' texts merge the fruits cut and the liquids added.
 /// </summary>
 public class CustomFinalRecipeStep : FinalRecipeStep
 {

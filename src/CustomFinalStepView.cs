@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Final recipe card for the fruit pops. It builds the ingredient and instruction text and hides
+/// Final recipe card of every recipe. It builds the fruit pops' ingredient and instruction text and hides
 /// the sharing buttons in the kids' version.
 /// </summary>
 public class CustomFinalStepView : FinalStepView<CustomFinalRecipeStep>

@@ -531,6 +531,14 @@ public class FinalStepView<T> : RecipeStepView<T> where T : FinalRecipeStep
 
     private void SharingResult(SharingManager.sSharingDelegate result)
     {
+        // Shares are offered only on a card of the parents' album: each result is reported.
+        if (result.description == SharingManager.eSharingDescription.SENT)
+            Telemetry.ParentPageAlbumClicked_PictureEmailShare(result.result.ToString());
+        else if (result.description == SharingManager.eSharingDescription.POSTED)
+            Telemetry.ParentPageAlbumClicked_PictureFacebookShare(result.result.ToString());
+        else
+            Telemetry.ParentPageAlbumClicked_PictureSavedtoDevice(result.result.ToString());
+
         // Only a successful save to photos opens the library popup, and only a restricted photo
         // library opens a failure popup; other results are ignored.
         if (result.result == SharingManager.eSharingResult.SUCCESS)

@@ -14,7 +14,7 @@ public class LocalizationManager : MonoBehaviour
     #endregion Consts
 
     #region Members
-    private string m_Language = DEFAULT_LANGUAGE;
+    private string m_Language = Application.systemLanguage == SystemLanguage.French ? "FR" : DEFAULT_LANGUAGE;
     private Dictionary<string, string> m_Strings = new Dictionary<string, string>();
     #endregion Members
 
@@ -73,8 +73,8 @@ public class LocalizationManager : MonoBehaviour
 
     #region Public Methods
     /// <summary>
-    /// The current language ("EN" or "FR"); EN unless set. Setting another language loads its
-    /// strings.
+    /// The current language ("EN" or "FR"); FR on a French device, else EN, unless set. Setting another
+    /// language loads its strings.
     /// </summary>
     public string Language
     {

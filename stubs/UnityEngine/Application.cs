@@ -1,4 +1,5 @@
 // Part of the Unity engine stand-in: Application (the folder where the game keeps its files).
+using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
@@ -19,6 +20,25 @@ namespace UnityEngine
             {
                 Directory.CreateDirectory(s_PersistentDataPath);
                 return s_PersistentDataPath;
+            }
+        }
+
+        /// <summary>
+        /// The device's language: the system's UI culture (LANG=fr_FR.UTF-8 is a French device).
+        /// </summary>
+        public static SystemLanguage systemLanguage
+        {
+            get
+            {
+                switch (CultureInfo.CurrentUICulture.TwoLetterISOLanguageName)
+                {
+                    case "en":
+                        return SystemLanguage.English;
+                    case "fr":
+                        return SystemLanguage.French;
+                    default:
+                        return SystemLanguage.Unknown;
+                }
             }
         }
 

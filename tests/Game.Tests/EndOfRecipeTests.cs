@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -37,22 +38,19 @@ public class EndOfRecipeTests : GameTest
         Assert.True(Logged(vo));
         Assert.Equal(completed, SaveManager.Instance.IsSpecialOrderCompleted(order));
         Assert.True(File.Exists(Path.Combine(m_SaveFolder, "SpecialOrders", order + ".PNG")));
-        Assert.False(Logged("View opened: FinalStepView"));
+        Assert.False(Logged("View opened: CustomFinalStepView"));
 
         Run(3f);
-        Assert.True(Logged("View opened: FinalStepView"));
+        Assert.True(Logged("View opened: CustomFinalStepView"));
     }
 
     [Theory]
-    [InlineData("EN", "Cake Pops", "Sticks: \n/\n", "1. Put  in a bowl.\n/\n2. Mix", "7. Arrange")]
-    [InlineData("FR", "Suçons à gâteau", "Bâtonnets : \n/\n", "1. Mets  dans un bol.\n/\n2. Mélange", "7. ")]
-    public void TheRecipeCardListsTheRecipeIsKeptInTheGalleryAndExitsToTheMenu(string language, string title, string ingredients, string instructions, string last)
+    [InlineData("en-US", "Cake Pops", "Sticks: \n/\n", "1. Put  in a bowl.\n/\n2. Mix", "7. Arrange")]
+    [InlineData("fr-FR", "Suçons à gâteau", "Bâtonnets : \n/\n", "1. Mets  dans un bol.\n/\n2. Mélange", "7. ")]
+    public void TheRecipeCardInTheDevicesLanguageListsTheRecipeIsKeptInTheGalleryAndExitsToTheMenu(string culture, string title, string ingredients, string instructions, string last)
     {
-        StartAtStep("CakePops", 8, () =>
-        {
-            LocalizationManager.Instance.Language = language;
-            RecipeManager.Instance.DessertPhoto = new Texture2D(8, 8);
-        });
+        CultureInfo.CurrentUICulture = new CultureInfo(culture);
+        StartAtStep("CakePops", 8, () => RecipeManager.Instance.DessertPhoto = new Texture2D(8, 8));
 
         // Nothing was added in the first step: its blank line ({0}) is dropped, and numbering skips it.
         Assert.Equal(title, Card().RecipeTitle);
@@ -61,6 +59,7 @@ public class EndOfRecipeTests : GameTest
         Assert.Contains("\n/\n" + last, Card().Instructions);
         Assert.DoesNotContain("8. ", Card().Instructions);
         Assert.True(Logged("Text: " + title));
+        Assert.True(Logged("Analytics: GameEvents_RecipeComplete_CakePops"));
 
         InputScript.Run("tap ExitButton\nwait 3");
         Assert.True(Logged("View opened: MainMenuView"));
@@ -154,11 +153,11 @@ public class EndOfRecipeTests : GameTest
     }
 
     [Theory]
-    [InlineData("EmailButton", false, "Message box: Your email was sent!")]
-    [InlineData("FacebookButton", false, "Facebook: Look at the dessert I made!")]
-    [InlineData("SaveButton", false, "View opened: PhotoLibraryPopupView")]
-    [InlineData("SaveButton", true, "Popup: photos restricted")]
-    public void EachShareFromTheParentsAlbumGoesThroughTheSharingStandIn(string button, bool restricted, string answer)
+    [InlineData("EmailButton", false, "Message box: Your email was sent!", "PictureEmailShare_SUCCESS")]
+    [InlineData("FacebookButton", false, "Facebook: Look at the dessert I made!", "PictureFacebookShare_SUCCESS")]
+    [InlineData("SaveButton", false, "View opened: PhotoLibraryPopupView", "PictureSavedtoDevice_SUCCESS")]
+    [InlineData("SaveButton", true, "Popup: photos restricted", "PictureSavedtoDevice_FAILED")]
+    public void EachShareFromTheParentsAlbumGoesThroughTheSharingStandInAndIsReported(string button, bool restricted, string answer, string analytics)
     {
         SaveCard("Cake Pops");
         SharingManager.Instance.IsPhotoLibraryRestricted = restricted;
@@ -169,6 +168,7 @@ public class EndOfRecipeTests : GameTest
         InputScript.Run("tap " + button + "\nwait 1");
 
         Assert.True(Logged(answer));
+        Assert.True(Logged("Analytics: ParentPage_AlbumClicked_" + analytics));
     }
 
     [Theory]
@@ -188,7 +188,7 @@ public class EndOfRecipeTests : GameTest
         InputScript.Run("tap SettingsRestoreButton\nwait 1");
 
         Assert.True(Logged(answer));
-        InputScript.Run("tap SettingsCloseButton\nwait 1\ntap CloseButton\nwait 6");
+        InputScript.Run("tap SettingsCloseButton\nwait 1\ntap ParentCloseButton\nwait 6");
         Assert.True(RecipeManager.Instance.Recipe == null);
         Assert.Equal(View.eStateId.OPENED, (Object.FindObjectOfType(typeof(MainMenuView)) as View).State);
     }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -14,6 +15,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         EngineHost.Echo = false;
+        CultureInfo.CurrentUICulture = new CultureInfo("en-US");
         Application.SetPersistentDataPath(m_SaveFolder);
         GameScene.Load();
     }
