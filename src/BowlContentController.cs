@@ -266,7 +266,7 @@ public class BowlContentController : MonoBehaviour
         ScalableMixture scalableMixture = CurrentBowlContent as ScalableMixture;
         if (scalableMixture != null)
         {
-            scalableMixture.UpdateContentAverageTint(Mathf.Clamp01(liquidQuantity / m_FullQuantity), Mathf.Clamp01(powderQuantity / m_FullQuantity), Bowl.GetAverageTint());
+            scalableMixture.UpdateContent(Mathf.Clamp01(liquidQuantity / m_FullQuantity), Mathf.Clamp01(powderQuantity / m_FullQuantity), Bowl.GetAverageTint());
         }
     }
 

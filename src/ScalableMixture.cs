@@ -47,7 +47,7 @@ public class ScalableMixture : MonoBehaviour
     protected Color m_MixColor = new Color(1f, 1f, 1f, 1f);
 
     /// <summary>
-    /// Liquid and powder ratios of the bowl's content, as last given by UpdateContentAverageTint.
+    /// Liquid and powder ratios of the bowl's content, as last given by UpdateContent.
     /// </summary>
     protected float m_LiquidRatio;
     protected float m_PowderRatio;
@@ -208,14 +208,21 @@ public class ScalableMixture : MonoBehaviour
     }
 
     /// <summary>
-    /// The bowl's content changed: the liquid and powder ratios and the average tint of everything
-    /// in it.
+    /// The bowl's content changed: keeps the liquid and powder ratios that mixing reads, then shows
+    /// them with the average tint of everything in it.
     /// </summary>
-    public virtual void UpdateContentAverageTint(float liquidRatio, float powderRatio, Color averageTint)
+    public void UpdateContent(float liquidRatio, float powderRatio, Color averageTint)
     {
         m_LiquidRatio = liquidRatio;
         m_PowderRatio = powderRatio;
+        UpdateContentAverageTint(liquidRatio, powderRatio, averageTint);
+    }
 
+    /// <summary>
+    /// Shows the liquid and powder ratios and the average tint of everything in the bowl.
+    /// </summary>
+    public virtual void UpdateContentAverageTint(float liquidRatio, float powderRatio, Color averageTint)
+    {
         MixColor = averageTint;
         SetLiquidVolumeRatio(liquidRatio);
 

@@ -42,14 +42,21 @@ public class MixingAndCuttingTests : GameTest
     }
 
     [Fact]
-    public void OnceCerealIsInTheSaucerPanStirsItsMixLayers()
+    public void StirringTheSaucerPanMeltsItsContentThenMixesTheCerealInItsMixLayers()
     {
-        StartAtStep("CrispySquares", 3);
-        InputScript.Run("drag Cereal(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 4\nwait 6\ncircle SaucerPan 1 100");
-
+        StartAtStep("CrispySquares", 1);
+        InputScript.Run("drag Butter(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 0.2\nwait 2.5\ndrag Marshmallow(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 0.2\nwait 7");
         SaucerPanMixtureCrispySquare mixture = Find<SaucerPanMixtureCrispySquare>();
+        Assert.Equal(0f, mixture.m_LiquidVolume.Ratio);
+        InputScript.Run("circle SaucerPan 12 100\nwait 4");
+        Assert.Equal(1f, mixture.m_LiquidVolume.Ratio);
+
+        InputScript.Run("drag Cereal(Clone) SaucerPan 1\nwait 1\ntilt -1 0 0 4\nwait 6\ncircle SaucerPan 1 100");
         Assert.True(mixture.m_MixVortex.renderer.enabled);
-        Assert.False(mixture.transform.Find("LiquidVortex").renderer.enabled);
+        Assert.Equal(0f, mixture.transform.Find("LiquidVortex").GetComponent<MixtureLayer>().Tint.a);
+        InputScript.Run("circle SaucerPan 11 100\nwait 4");
+        Assert.Equal(1f, mixture.m_MixedPowderVolume.Ratio);
+        Assert.Equal(1f, mixture.m_MixedPowderVolume.m_Volume.GetComponentInChildren<MixtureLayer>().Tint.a);
     }
 
     [Fact]
