@@ -17,7 +17,7 @@ public static partial class Catalogue
     static partial void RegisterPaintingParts()
     {
         AddCanvas<GreaseCanvas>(SCENE + "Bowl/SquarePan");
-        AddCanvas<RevealingCanvas>(SCENE + "Dessert/CandyApple");
+        AddCanvas<RevealingCanvas>(SCENE + "Dessert/CandyApple", Color.white);
         AddCanvas<IcingCanvas>(SCENE + "Dessert/CakePopZoomIn");
         AddCanvas<SmoothieIcingCanvas>(SCENE + "Bowl/Glass");
 
@@ -34,17 +34,28 @@ public static partial class Catalogue
     }
 
     /// <summary>
-    /// A paint surface over the middle of the item, scored by an evaluation over the same area.
+    /// A paint surface over the middle of the item, scored by an evaluation over the same area; a canvas
+    /// whose view gives it no colour brings its brush colour.
     /// </summary>
-    private static void AddCanvas<T>(string itemPath) where T : RevealingCanvas
+    private static void AddCanvas<T>(string itemPath, Color brush = default(Color)) where T : RevealingCanvas
     {
         PrefabBuilder.Extras[itemPath] = item =>
         {
             GameObject surface = new GameObject(typeof(T).Name);
             surface.transform.parent = item.transform;
             surface.transform.localPosition = new Vector3(0f, 0f, -1f);
-            surface.AddComponent<MeshRenderer>().size = new Vector3(CANVAS_SIZE, CANVAS_SIZE, 1f);
-            surface.AddComponent<T>().m_Evaluation = surface.AddComponent<CanvasEvaluation>();
+            MeshRenderer surfaceRenderer = surface.AddComponent<MeshRenderer>();
+            surfaceRenderer.size = new Vector3(CANVAS_SIZE, CANVAS_SIZE, 1f);
+            T canvas = surface.AddComponent<T>();
+            canvas.m_Evaluation = surface.AddComponent<CanvasEvaluation>();
+            canvas.SetColors(brush, brush);
+            CakePopZoomIn pop = item.GetComponent<CakePopZoomIn>();
+            if (pop != null)
+            {
+                // The sprinkles are what is painted: the bouquet copies them from the canvas.
+                pop.m_SprinkleRenderer.transform.parent = null;
+                pop.m_SprinkleRenderer = surfaceRenderer;
+            }
         };
     }
 

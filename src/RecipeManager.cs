@@ -19,8 +19,8 @@ using UnityEngine;
 /// &lt;/Recipe&gt;
 /// </code>
 /// Bowl, Dessert and Item declare the recipe's objects ("prefab" defaults to the id, "path" to
-/// the folder above); every other element is a step, its tag naming its class without
-/// "RecipeStep".
+/// the folder above; a Bowl's "content" names an ingredient it starts with, one unit of it); every
+/// other element is a step, its tag naming its class without "RecipeStep".
 /// </summary>
 public class RecipeManager : MonoBehaviour
 {
@@ -48,6 +48,7 @@ public class RecipeManager : MonoBehaviour
     private const string NAME_ATTRIBUTE = "name";
     private const string TINT_ATTRIBUTE = "tint";
     private const string UNIT_ATTRIBUTE = "unit";
+    private const string CONTENT_ATTRIBUTE = "content";
 
     /// <summary>
     /// A total at or below this is nothing left.
@@ -260,7 +261,12 @@ public class RecipeManager : MonoBehaviour
                 switch (child.Tag)
                 {
                     case BOWL_TAG:
-                        RegisterRecipeItem(child.Attribute(ID_ATTRIBUTE), CreateRecipeItem<RecipeItem>(child, BOWL_FOLDER), m_BowlsInRecipe);
+                        RecipeItem bowl = CreateRecipeItem<RecipeItem>(child, BOWL_FOLDER);
+                        RegisterRecipeItem(child.Attribute(ID_ATTRIBUTE), bowl, m_BowlsInRecipe);
+                        if (bowl is Bowl && !string.IsNullOrEmpty(child.Attribute(CONTENT_ATTRIBUTE)))
+                        {
+                            ((Bowl)bowl).AddIngredient(child.Attribute(CONTENT_ATTRIBUTE), 1f, false);
+                        }
                         break;
                     case DESSERT_TAG:
                         RegisterRecipeItem(child.Attribute(ID_ATTRIBUTE), CreateRecipeItem<Dessert>(child, DESSERT_FOLDER), m_DessertsInRecipe);

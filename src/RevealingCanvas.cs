@@ -27,7 +27,9 @@ public class RevealingCanvas : TouchableCanvas
 	protected float m_InlineBrushScale = BRUSH_DEFAULT_SCALE;
 	protected float m_OutlineBrushScale = 1;
 
+	[SerializeField]
 	protected Color m_InlineColor;
+	[SerializeField]
 	protected Color m_OutlineColor;
 
 	protected Vector3 m_LastTouchPosition = Vector3.zero;

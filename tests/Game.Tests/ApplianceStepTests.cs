@@ -88,16 +88,12 @@ public class ApplianceStepTests : GameTest
     [InlineData("CustomBlasterFreezer", 0.45f, true)]
     public void EachFreezerFreezesTheMoldAfterAFailedTry(string freezer, float speed, bool tellsTheListener)
     {
-        FreezeRusticStepView view = Open<FreezeRusticStepView>("FruitPops", 4, s =>
-        {
-            s.Appliances[0] = freezer;
-            s.StepParameters["FREEZER_FAIL"] = "FruitPops/FreezerFail";
-        });
+        FreezeRusticStepView view = Open<FreezeRusticStepView>("FruitPops", 4, s => s.Appliances[0] = freezer);
         Assert.Equal(freezer, view.SelectedOven.GetType().Name);
 
         InputScript.Stroke(InputScript.At("Tool"), InputScript.At("Tool"), 0.9f / speed);
         InputScript.Run("wait 2");
-        Assert.Equal(tellsTheListener, Logged("VO: FruitPops/FreezerFail"));
+        Assert.Equal(tellsTheListener, Logged("VO: FruitPops/SSCSS_FreezerFail"));
         InputScript.Stroke(InputScript.At("Tool"), InputScript.At("Tool"), 0.6f / speed);
         InputScript.Run("wait 3");
 
@@ -112,8 +108,6 @@ public class ApplianceStepTests : GameTest
     public void DraggingIntoTheBowlDipsAndFinishesTheStep(string recipe, System.Type dippable)
     {
         StartAtStep(recipe, 4);
-        Bowl bowl = (Bowl)RecipeManager.Instance.BowlsInRecipe[RecipeManager.Instance.GetCurrentRecipeStep().RecipeStepBowl()];
-        bowl.AddIngredient("Blueberry", 1f, false);
         IDippable dipped = (IDippable)Object.FindObjectOfType(dippable);
 
         InputScript.Run("drag DraggingZone DippingZone\nwait 1");
@@ -121,7 +115,7 @@ public class ApplianceStepTests : GameTest
         Assert.True(dipped.IsDipped());
         if (dipped is CakePop)
         {
-            Assert.Equal(bowl.GetAverageTint(), ((CakePop)dipped).m_ChocolateDip.renderer.material.GetColor("_BaseColor"));
+            Assert.Equal(RecipeManager.Instance.Ingredients["MeltedChocolate"].Tint, ((CakePop)dipped).m_ChocolateDip.renderer.material.GetColor("_BaseColor"));
         }
         InputScript.Run("wait 3");
         Assert.True(Logged("View closed: DippingStepView"));

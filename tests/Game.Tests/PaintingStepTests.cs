@@ -65,6 +65,8 @@ public class PaintingStepTests : GameTest
 
         Assert.True(Logged("View closed: IcingStepView"));
         Assert.IsType<AssemblingRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
+        CakePopBouquet bouquet = (CakePopBouquet)RecipeManager.Instance.GetRecipeItem("CakePopBouquet");
+        Assert.Equal(blue.m_InlineColor, ((Texture2D)bouquet.m_SprinkleRenderers[0].material.mainTexture).GetPixel(32, 32));
     }
 
     [Fact]
@@ -135,11 +137,12 @@ public class PaintingStepTests : GameTest
     }
 
     [Fact]
-    public void GoingBackClearsTheCanvas()
+    public void TheClothLeavesATraceAndGoingBackClearsIt()
     {
         StartAtStep("CandyApple", 3);
         RevealingCanvas canvas = Find<RevealingCanvas>();
         InputScript.Run("drag Cloth RevealingCanvas\ntap PauseButton\nwait 1");
+        Assert.Equal(1f, Pixel(canvas, 32, 32).a);
 
         // The pause panel of this game hides its previous button; the flow behind it is the same.
         Find<PausePanel>().m_PreviousButton.gameObject.SetActive(true);
