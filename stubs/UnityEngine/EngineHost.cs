@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 namespace UnityEngine
@@ -54,10 +55,12 @@ namespace UnityEngine
         /// <summary>
         /// Destroys every scene object at once (with OnDestroy), clears time (timeScale back to 1), input,
         /// pending coroutines and destructions, loaded resources, the log and the exceptions; keeps the
-        /// registered prefabs, which are built again on their next Load.
+        /// registered prefabs, which are built again on their next Load. Numbers read and written in the
+        /// invariant culture, as on a device, whatever its language (Application.systemLanguage).
         /// </summary>
         public static void Reset()
         {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             foreach (GameObject gameObject in GameObject.SceneObjects())
             {
                 if (gameObject.transform.m_Parent == null)
