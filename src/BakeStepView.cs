@@ -264,12 +264,12 @@ public class BakeStepView<T> : RecipeStepView<T>  where T : BakeRecipeStep {
 			}
 			
 			if (aDraggableObject.collider.bounds.size.y > m_SelectedOven.m_DessertSpace.bounds.size.y * DESSERT_RESCALING_THRESHOLD)  {	
-				// This is only taken when it is smaller than the width factor. If the width did
-				// not need rescaling, that factor stays 0, so the height factor is never applied.
+				// Taken when the width did not need rescaling, or when it is smaller than the width
+				// factor.
 				float aNewScaleFactor = (m_SelectedOven.m_DessertSpace.bounds.size.y * DESSERT_RESCALING_THRESHOLD) / aDraggableObject.collider.bounds.size.y;
 				
 				// apply the smaller of the 2 factors.
-				if(aNewScaleFactor < aScaleFactor)
+				if(aScaleFactor == 0.0f || aNewScaleFactor < aScaleFactor)
 					aScaleFactor = aNewScaleFactor;
 			}
 			

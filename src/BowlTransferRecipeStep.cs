@@ -1,6 +1,7 @@
 using System;
 using System.Security;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -89,22 +90,22 @@ public class BowlTransferRecipeStep : RecipeStep
 				string valueAttribute = child.Attribute(TRANSFER_PERCENTAGE_ATTRIBUTE_KEY);
 				// Unlike the index, float.Parse throws on malformed text, so a bad percentage
 				// aborts loading the step.
-				m_TransferPercentage = float.Parse(valueAttribute);
+				m_TransferPercentage = float.Parse(valueAttribute, CultureInfo.InvariantCulture);
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_TO_BEFORE_FILL_KEY)){
 				string bowl_FullRatioAttribute = child.Attribute(BOWL_TO_BEFORE_FILL_KEY);
-				m_BowlTo_BeforeFill = float.Parse(bowl_FullRatioAttribute);
+				m_BowlTo_BeforeFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_FROM_BEFORE_FILL_KEY)){
 				string bowl_FullRatioAttribute = child.Attribute(BOWL_FROM_BEFORE_FILL_KEY);
-				m_BowlFrom_BeforeFill = float.Parse(bowl_FullRatioAttribute);
+				m_BowlFrom_BeforeFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_TO_AFTER_FILL_KEY)){
 				string bowl_FullRatioAttribute = child.Attribute(BOWL_TO_AFTER_FILL_KEY);
-				m_BowlTo_AfterFill = float.Parse(bowl_FullRatioAttribute);
+				m_BowlTo_AfterFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -212,7 +212,7 @@ public class BowlTransferStepView<T> : RecipeStepView<T>
 
 	protected virtual void CopyBowlContent()
 	{
-		m_BowlFrom.GetComponent<Bowl>().CopyContentFrom(m_BowlTo.GetComponent<Bowl>());
+		m_BowlTo.GetComponent<Bowl>().CopyContentFrom(m_BowlFrom.GetComponent<Bowl>());
 	}
 
 	protected virtual void OnTransferOver()

@@ -208,8 +208,8 @@ public class CuttingTool : ApplianceTool {
     // Project the vector on the slope using the dotvector (Euclidian DOT vector projection)
     float projectionLength = distanceFrom * Mathf.Cos(angleRadians*Mathf.Deg2Rad);
     
-    float currentDistance = m_CurrentRatio * m_DistanceToTarget;
-    // Example: a ratio of 0.4 on a path of 200 with a 40 projection gives (80 + 40) / 200 = 0.6.
+    float currentDistance = m_CurrentTargetRatio * m_DistanceToTarget;
+    // Example: a target ratio of 0.4 on a path of 200 with a 40 projection gives (80 + 40) / 200 = 0.6.
     float newRatio = Mathf.Clamp01((currentDistance + projectionLength )/ m_DistanceToTarget);
     
     // The target ratio only increases, so dragging back never pulls the knife back.
@@ -241,9 +241,7 @@ public class FineKnife : CuttingTool {
   }
   
   protected override void OnToolTouchEnded() {
-    // Calls the touch-moved base rather than the touch-ended one, so the inactivity restart and
-    // ToolTouchEnded are not sent from here.
-    base.OnToolTouchMoved();
+    base.OnToolTouchEnded();
     NotifyObservers(eCuttingEvents.CuttingStopped);
   }
 }

@@ -70,9 +70,8 @@ public class DroppableIngredient : Subject
             m_ParticleSystems[i].startSpeed = velocity;
         }
 
-        // Uses the first system only and ignores the extra start delays of the others; an empty
-        // list throws here.
-        m_DropTime = m_ParticleSystems[0].startLifetime + m_ParticleSystems[0].duration;
+        // Waits for the last system's start delay; an empty list throws here.
+        m_DropTime = m_ParticleSystems[m_ParticleSystems.Count - 1].startDelay + m_ParticleSystems[0].startLifetime + m_ParticleSystems[0].duration;
 
     	SetParticleSystemWidth(width);
     }

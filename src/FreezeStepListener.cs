@@ -10,7 +10,7 @@ public class FreezeStepListener : RecipeStepListener
 	/// </summary>
 	public override void OnRecipeStepEvent<T>(RecipeStepView<T> stepView, T recipeStep, string eventName, object parameter = null)
 	{
-		base.OnRecipeStepEvent(stepView, recipeStep, eventName);
+		base.OnRecipeStepEvent(stepView, recipeStep, eventName, parameter);
 		
 		if (stepView != null)
 		{

@@ -180,8 +180,7 @@ public class FruitPopIngredientCuttingStepView : RecipeStepView<FruitPopIngredie
 	
 	/// <summary>
 	/// Order: NONE, CHOOSING_INGREDIENT, TRANSITION_TO_CUTTING, CUTTING, MOVE_TOOL_TO_ANCHOR,
-	/// TRANSITION_TO_BOWL, DROPPING, EXIT. EXIT has no next state, so later calls change nothing
-	/// and run no state action.
+	/// TRANSITION_TO_BOWL, DROPPING, then back to CHOOSING_INGREDIENT for the next fruit.
 	/// </summary>
 	protected virtual void UpdateToNextState()
 	{
@@ -208,7 +207,7 @@ public class FruitPopIngredientCuttingStepView : RecipeStepView<FruitPopIngredie
 			m_CurrentState = eCuttingIngredientState.DROPPING;
 			break;
 		case eCuttingIngredientState.DROPPING :
-			m_CurrentState = eCuttingIngredientState.EXIT;
+			m_CurrentState = eCuttingIngredientState.CHOOSING_INGREDIENT;
 			break;
 		}
 		

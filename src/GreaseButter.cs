@@ -53,11 +53,9 @@ public class GreaseButter : GreaseTool
                 }
 
                 this.m_Timer = Time.time;
+                // Updated with each check, so distance covers the whole interval.
+                m_LastTouchPosition = this.transform.position;
             }
-
-            // Updated every frame even between checks, so distance is measured only from the
-            // previous frame's position.
-            m_LastTouchPosition = this.transform.position;
         }
     }
 

@@ -76,7 +76,7 @@ public class MainMenuItemManager : ItemManager
         // first move. An empty swipe array silences it.
         if (m_RandomSwipeSFX != null && m_TouchStarted && m_RandomSwipeSFX.Length > 0)
         {
-            AudioManager.Instance.PlaySFX(m_ScrollClip);
+            AudioManager.Instance.PlaySFX(m_RandomSwipeSFX[Random.Range(0, m_RandomSwipeSFX.Length)]);
             m_TouchStarted = false;
         }
     }

@@ -141,6 +141,11 @@ public class MainMenuView : View
             return;
         }
 
+        // A finger on the screen starts the inactivity countdown over.
+        if (Input.touchCount > 0)
+        {
+            m_InactivityTimer.Start();
+        }
         m_InactivityTimer.Update();
 
         if (m_IsPlayingConfetti == true)

@@ -92,7 +92,7 @@ public class MixingTool : ApplianceTool {
       // Reads m_Mixture, so ScalableMixture must be set before this property is assigned with a
       // non-null volume.
       if (m_MixtureVolume != null) {
-        m_MaxMixingDistance = m_Mixture.GetHighestVolumeSize();
+        m_MaxMixingDistance = Mathf.Max(m_Mixture.GetHighestVolumeSize(), MIN_MIXING_MOVEMENT_THRESHOLD) - MAX_MIXING_MOVEMENT_THRESHOLD;
       }
     }
   }

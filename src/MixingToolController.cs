@@ -179,7 +179,7 @@ public class MixingToolController : SubjectObserver {
     // The y offset moves from -(offset.y + deltaHeight) when the ratio is 0 to 0 when the ratio is
     // 1. Example: with deltaHeight 50, offset.y 10 and a ratio of 0.5, y = 25 - 5 - 50 = -30.
     Vector3 additionnalOffset = new Vector3(mixingTool.m_MixingOffset.x, deltaHeight * ratio - mixingTool.m_MixingOffset.y * (1-  ratio) - deltaHeight, mixingTool.m_MixingOffset.z);
-    return resultVolume.m_Volume.transform.position + additionnalOffset;
+    return (resultVolume != null ? resultVolume.m_Volume.transform.position : m_Mixture.transform.position) + additionnalOffset;
   }
 
   public virtual Vector3 UpdateMixingToolFadeAnchor() {

@@ -90,7 +90,7 @@ public class PausePanelController : MonoBehaviour
         {
             // The default position must be captured before HideImmediately moves the container up.
             // Otherwise the hidden position would become the default.
-            m_DefaultPosition = m_PausePanelContainer.transform.position;
+            m_DefaultPosition = m_PausePanelContainer.transform.localPosition;
 
             // Localized texts are cached only once. Texts added to the container later are not
             // refreshed.
@@ -129,7 +129,7 @@ public class PausePanelController : MonoBehaviour
     {
         // Any position other than the default counts as hidden, including mid-slide. This needs a
         // container.
-        return m_PausePanelContainer.transform.position != m_DefaultPosition;
+        return m_PausePanelContainer.transform.localPosition != m_DefaultPosition;
     }
 
     /// <summary>
@@ -209,7 +209,7 @@ public class PausePanelController : MonoBehaviour
 
         // Jumps straight to the hidden position and deactivates without animating.
         var targetPosition = m_DefaultPosition + SLIDE_OFFSET;
-        m_PausePanelContainer.transform.position = targetPosition;
+        m_PausePanelContainer.transform.localPosition = targetPosition;
         OnPanelClosed(m_PausePanelContainer);
     }
 

@@ -300,6 +300,9 @@ public class PayoffStepView : RecipeStepView<PayoffRecipeStep>
                 case "Orange":
                     friendVo = ORANGE_VO;
                     break;
+                case "Cherry":
+                    friendVo = CHERRY_VO;
+                    break;
                 case "blueberry":
                     friendVo = BLUE_VO;
                     break;

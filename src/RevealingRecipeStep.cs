@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml.Serialization;
 using System.Security;
+using System.Globalization;
 
 //-------------------------------------------------------------------------
 /// <summary>
@@ -63,7 +64,7 @@ public class RevealingRecipeStep : RecipeStep {
 				string attribute = child.Attribute(REVEALING_COMPLETION_THRESHOLD_KEY);
 				// An unparsable threshold becomes 0. This value is only the fallback the view
 				// passes to the configuration lookup.
-				float.TryParse(attribute, out m_CompletionThreshold);
+				float.TryParse(attribute, NumberStyles.Float, CultureInfo.InvariantCulture, out m_CompletionThreshold);
 			}
 
 			// Gets the parent of the canvas.

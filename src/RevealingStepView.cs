@@ -301,14 +301,14 @@ public class RevealingStepView<T> : RecipeStepView<T>, ITrayListener where T : R
 	// Sets the new tool.
 	protected virtual void SetTool(string applianceName) {
 		// Tapping the current tool reloads nothing; only the selection highlight is refreshed.
-		if (applianceName != m_RevealingTool.ItemID) {
+		if (m_RevealingTool == null || applianceName != m_RevealingTool.ItemID) {
 			// Destroys the previous one
 			if (m_RevealingTool != null) {
 				DestroyImmediate(m_RevealingTool.gameObject);
 			}
 
 			// Gets the new one based on the item id given.
-			m_RevealingTool = LoadApplianceTool(applianceName) as IcingTool;
+			m_RevealingTool = LoadApplianceTool(applianceName) as RevealingTool;
 
 			// Place it at the proper location.
 			PlaceTool();

@@ -164,10 +164,11 @@ public class StepItemPositionner : SubjectObserver
 	}
 
 	protected virtual void HideAllMovingItems() {
-		foreach (RecipeItem movingItem in m_MovingItems) {
+		// Set first and run over a copy: an inactive item completes at once and leaves the list.
+		m_CurrentState = eStates.HIDDING;
+		foreach (RecipeItem movingItem in m_MovingItems.ToArray()) {
 			HideItem(movingItem);
 		}
-		m_CurrentState = eStates.HIDDING;
 	}
 
 	protected virtual void DisplayItem(RecipeItem item) {
@@ -333,6 +334,10 @@ public class StepItemPositionner : SubjectObserver
 			}
 		}
 
+		// With nothing measured, the item goes the fixed offset past the edge.
+		if (min > max) {
+			return ITEM_DEFAULT_OFFSET;
+		}
 		float offset = 0;
 		if (isToOrFromLeft) {
 			// For the left side this is the reach to the right-most bound, the last part to leave

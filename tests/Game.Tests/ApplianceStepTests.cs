@@ -46,6 +46,15 @@ public class ApplianceStepTests : GameTest
         Assert.IsType<AddToAnchorsRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
     }
 
+    [Fact]
+    public void ADessertNarrowerButTallerThanTheOvenIsScaledToItsHeight()
+    {
+        Open<BakeStepView>("CakePops", 2, s => ((BoxCollider)Item<CakePop>("CakePop").transform.Find("DraggingZone").collider).size = new Vector3(100f, 400f, 1f));
+
+        // 90% of the oven's space (200) over the zone's height (400).
+        Assert.Equal(0.45f, Item<CakePop>("CakePop").transform.localScale.x, 3);
+    }
+
     [Theory]
     [InlineData("Oven", 0.25f)]
     [InlineData("ImprovedOven", 0.45f)]

@@ -39,6 +39,11 @@ public class MixingAndCuttingTests : GameTest
         Assert.True(controller.MixingTool.IsInsideBowl);
         Assert.Equal(2, EngineHost.Log.Count(line => line == "Hint shown: HintAnimation"));
         Assert.IsType<MixingRecipeStep>(RecipeManager.Instance.GetCurrentRecipeStep());
+
+        // Half a turn from the edge pulls the tool across: it stops at the volume's size (0, raised to
+        // 100) less 60 from the volume's centre.
+        InputScript.Run("circle MixingBowl 0.5 100");
+        Assert.Equal(40f, Vector3.Distance(controller.MixingTool.ScalableMixture.GetHighestContentVolumeBetweenLiquidAndMixedPowder().m_Volume.position, controller.MixingTool.transform.position), 1);
     }
 
     [Fact]

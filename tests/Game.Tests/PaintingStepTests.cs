@@ -20,7 +20,8 @@ public class PaintingStepTests : GameTest
         StartAtStep("CrispySquares", 0);
         GreaseCanvas canvas = Find<GreaseCanvas>();
 
-        InputScript.Run("drag GreaseButter GreaseCanvas");
+        // A slow drag: under 2 units a frame, but more in each half second that the rubbing sound measures.
+        InputScript.Run("drag GreaseButter GreaseCanvas 8");
 
         float painted = canvas.Evaluation.Percentage;
         Assert.InRange(painted, 0.1f, 0.5f);
@@ -87,6 +88,18 @@ public class PaintingStepTests : GameTest
         Assert.Null(GameObject.Find("Sprinkles"));
         Assert.True(Button("IcingPen").m_SelectedVisual.activeSelf);
         Assert.False(Button("Sprinkles").m_SelectedVisual.activeSelf);
+    }
+
+    [Fact]
+    public void AToolButtonSwitchesToAToolOfAnotherKind()
+    {
+        StartAtStep("CandyApple", 3, () => RecipeManager.Instance.Recipe.GetRecipeStep(3).Appliances.Add("GreaseButter"));
+
+        InputScript.Run("tap GreaseButterButton(Clone)\nwait 1");
+
+        Assert.NotNull(GameObject.Find("GreaseButter"));
+        Assert.Null(GameObject.Find("Cloth"));
+        Assert.True(Button("GreaseButter").m_SelectedVisual.activeSelf);
     }
 
     [Theory]

@@ -21,6 +21,23 @@ public class PauseTests : GameTest
     }
 
     [Fact]
+    public void APanelFoundInTheSceneUnderAnOffsetParentSlidesBackToItsPlace()
+    {
+        GameObject container = null;
+        StartAtStep("CakePops", 2, () =>
+        {
+            container = Object.Instantiate(Resources.Load("Prefabs/GameScene/PausePanelContainer")) as GameObject;
+            container.name = "PausePanelContainer";
+            container.transform.parent = new GameObject("Holder").transform;
+            container.transform.parent.position = new Vector3(0f, 100f, 0f);
+            container.transform.localPosition = new Vector3(450f, 230f, 0f);
+        });
+
+        Assert.False(PausePanelController.Instance.IsHidden());
+        Assert.Equal(new Vector3(450f, 330f, 0f), container.transform.position);
+    }
+
+    [Fact]
     public void HomeQuitsTheRecipeToTheMenu()
     {
         StartAtStep("CakePops", 2);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Security;
 using UnityEngine;
 using Xunit;
@@ -13,6 +14,8 @@ public class RecipeTests : GameTest
     [InlineData("Smoothie", 8, 2, 0)]
     public void EveryRecipeLoadsWithItsStepsBowlsAndDesserts(string recipe, int steps, int bowls, int desserts)
     {
+        // A device whose language writes decimals with a comma.
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
         RecipeManager.Instance.LoadRecipe(recipe);
 
         Assert.Equal(recipe, RecipeManager.Instance.Recipe.RecipeName);

@@ -29,7 +29,7 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void TheInactivityVOPlaysAfterFifteenSecondsWithoutATouchAndNotWhilePaused()
+    public void TheInactivityVOPlaysAfterFifteenSecondsWithoutATouchAndNotWhilePausedOrTouched()
     {
         GameScene.Start();
         PauseManager.Instance.Pause();
@@ -40,6 +40,11 @@ public class StartTests : GameTest
 
         Run(1.5f);
         Assert.True(Logged("VO: MainMenu/SSCSS_Menu03"));
+
+        // A finger kept on the screen starts the countdown over.
+        EngineHost.Log.Clear();
+        InputScript.Stroke(new Vector2(10f, 10f), new Vector2(10f, 10f), 16f);
+        Assert.False(Logged("VO: MainMenu/SSCSS_Menu03"));
     }
 
     [Fact]
