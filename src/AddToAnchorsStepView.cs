@@ -216,11 +216,11 @@ public class AddToAnchorsStepView<T> : RecipeStepView<T>, ITrayListener where T 
 			}
 		}
 		
-		// if all anchors are already full chances are they already have a tool attached, so we just get whichever anchor is the next one on our list
 		if (m_Anchors.Count == 0)
 		{
 			return null;
 		}
+		// if all anchors are already full chances are they already have a tool attached, so we just get whichever anchor is the next one on our list
 		if (m_CurrentAnchorId >= m_Anchors.Count)
 		{
 			m_CurrentAnchorId = 0;
