@@ -7,8 +7,8 @@ using UnityEngine;
 /// </summary>
 public class AddDynamicIngredientsStepListener : RecipeStepListener
 {
-	private bool m_OnItemChosen = false;
-	private bool m_OnItemTilted = false;
+	private bool m_MovePromptPlayed = false;
+	private bool m_TiltPromptPlayed = false;
 
 	private List<VOController.sVOInfo> m_GenericVOs = new List<VOController.sVOInfo>();
 	private List<VOController.sVOInfo> m_SingularVOs = new List<VOController.sVOInfo>();
@@ -61,17 +61,17 @@ public class AddDynamicIngredientsStepListener : RecipeStepListener
 			switch (eventName)
 			{
 				case "ON_ITEM_CHOSEN":
-					if (!m_OnItemChosen)
+					if (!m_MovePromptPlayed)
 					{
-						m_OnItemChosen = true;
+						m_MovePromptPlayed = true;
 						stepView.PlayCustomVO("MOVE_TO_BLENDER");
 					}
 					break;
 				case "ON_INGREDIENT_READY_TO_POUR":
 					// Only tiltable ingredient objects trigger the tilt prompt.
-					if(!m_OnItemTilted && parameter != null && parameter is TiltableIngredientObject)
+					if(!m_TiltPromptPlayed && parameter != null && parameter is TiltableIngredientObject)
 					{
-						m_OnItemTilted = true;
+						m_TiltPromptPlayed = true;
 						stepView.PlayCustomVO("TILT");
 					}
 					break;
@@ -141,8 +141,8 @@ public class AddDynamicIngredientsStepListener : RecipeStepListener
 					// The upper bound is exclusive, and each entry is equally likely. In EN a
 					// singular ingredient has 1 + 1 + 13 + 3 = 18 candidates, so its name line
 					// plays 1 time in 18. A plural ingredient has 20 candidates.
-					int randomNum = Random.Range(0, voInfos.Count);
-					VOController.Instance.PlayVO(voInfos[randomNum]);
+					int randomIndex = Random.Range(0, voInfos.Count);
+					VOController.Instance.PlayVO(voInfos[randomIndex]);
 					voInfos.Clear();
 					voInfos = null;
 					break;
