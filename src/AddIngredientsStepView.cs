@@ -414,7 +414,7 @@ public class AddIngredientsStepView<T> : RecipeStepView<T> where T : AddIngredie
 
 	#region AddIngredienView auxiliar methods
 
-	protected virtual void UnitIngredientPositioner( RecipeIngredient ingredient )
+	protected virtual void LoadIngredientPerUnit( RecipeIngredient ingredient )
 	{
 		// Quantity is compared as a loop bound, so a fractional quantity such as 2.5 creates 3
 		// objects.
@@ -465,7 +465,7 @@ public class AddIngredientsStepView<T> : RecipeStepView<T> where T : AddIngredie
 
 		if( ingredient.QuantityUnit == BakingEnums.eIngredientUnit.UNIT )
 		{
-			UnitIngredientPositioner( ingredient );
+			LoadIngredientPerUnit( ingredient );
 		}
 		else
 		{
@@ -477,7 +477,7 @@ public class AddIngredientsStepView<T> : RecipeStepView<T> where T : AddIngredie
 	{
 		// SetupIngredient needs m_Bowl to be assigned already, which LoadStep does before it
 		// creates any ingredients.
-		ingredientObject.SetIngredientParameters(m_Bowl, (AddIngredientsRecipeStep)m_RecipeStep, false);
+		ingredientObject.SetIngredientParameters(m_Bowl, m_RecipeStep, false);
 		m_IngredientObjects.Add(ingredientObject);
 	}
 	
