@@ -49,7 +49,7 @@ public class AssemblingStepView<T> : RecipeStepView<T>  where T : AssemblingReci
 			
 			// The dessert is looked up by the step's dessert key; a key missing from
 			// DessertsInRecipe throws here rather than leaving m_Dessert null.
-			m_Dessert = (RecipeManager.Instance.DessertsInRecipe[m_RecipeStep.RecipeStepDessert(string.Empty)]);
+			m_Dessert = RecipeManager.Instance.DessertsInRecipe[m_RecipeStep.RecipeStepDessert(string.Empty)];
 			
 			// Registering makes this view receive the ASSEMBLING and ASSEMBLED events handled in
 			// OnNotify.
@@ -84,7 +84,7 @@ public class AssemblingStepView<T> : RecipeStepView<T>  where T : AssemblingReci
 				case AssembleController.eAssemblingEvent.ASSEMBLED: {
 	
 					// Disable the collider
-					((MonoBehaviour)m_Dessert.AssembleController.m_TopLayer.GetComponent<Assemblable>()).enabled = false;
+					m_Dessert.AssembleController.m_TopLayer.GetComponent<Assemblable>().enabled = false;
 		
 					// End the step
 					OnNextStep();
@@ -127,7 +127,7 @@ public class AssemblingStepView<T> : RecipeStepView<T>  where T : AssemblingReci
 		base.OnDisplayCompleted();
 		
 		// Enable the collider
-		((MonoBehaviour)((AssembleController)m_Dessert.AssembleController).m_TopLayer.GetComponent<Assemblable>()).enabled = true;
+		m_Dessert.AssembleController.m_TopLayer.GetComponent<Assemblable>().enabled = true;
 		
 		// Display the hint
 		m_Hint.gameObject.SetActive(true);
@@ -144,7 +144,7 @@ public class AssemblingStepView<T> : RecipeStepView<T>  where T : AssemblingReci
 			m_Dessert.AssembleController.Reset();
 			
 			// Enable the collider
-			((MonoBehaviour)m_Dessert.AssembleController.m_TopLayer.GetComponent<Assemblable>()).enabled = true;
+			m_Dessert.AssembleController.m_TopLayer.GetComponent<Assemblable>().enabled = true;
 		}
 	}
 	
