@@ -10,7 +10,7 @@ public class AddToAnchorsRecipeStep : RecipeStep
 {
 	protected const string ANCHOR_TYPE_TAG       = "anchorType";
 	protected const string ITEM_TYPE_TAG         = "itemType";
-	protected const string RECIPE_MANAGER_TYPE_TAG    = "addToRecipeManager";
+	protected const string ADD_TO_RECIPE_MANAGER_TAG  = "addToRecipeManager";
 	protected const string ITEM_PREFAB_PATH_TAG  = "itemPrefabPath";
 	protected const string REMOVE_ITEM_ON_RESET_TAG = "removeItemOnReset";
 	
@@ -99,10 +99,10 @@ public class AddToAnchorsRecipeStep : RecipeStep
 			}
 			
 			//should add item to recipe manager
-			if(child.Attributes.ContainsKey( RECIPE_MANAGER_TYPE_TAG ))
+			if(child.Attributes.ContainsKey( ADD_TO_RECIPE_MANAGER_TAG ))
 			{
 				// bool.Parse throws on anything other than "true" or "false", ignoring case.
-				m_AddToRecipeManager = bool.Parse( child.Attribute(RECIPE_MANAGER_TYPE_TAG) );	
+				m_AddToRecipeManager = bool.Parse( child.Attribute(ADD_TO_RECIPE_MANAGER_TAG) );	
 			}
 			
 			// item prefab name
