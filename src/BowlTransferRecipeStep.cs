@@ -94,18 +94,15 @@ public class BowlTransferRecipeStep : RecipeStep
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_TO_BEFORE_FILL_KEY)){
-				string bowl_FullRatioAttribute = child.Attribute(BOWL_TO_BEFORE_FILL_KEY);
-				m_BowlTo_BeforeFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
+				m_BowlTo_BeforeFill = float.Parse(child.Attribute(BOWL_TO_BEFORE_FILL_KEY), CultureInfo.InvariantCulture);
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_FROM_BEFORE_FILL_KEY)){
-				string bowl_FullRatioAttribute = child.Attribute(BOWL_FROM_BEFORE_FILL_KEY);
-				m_BowlFrom_BeforeFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
+				m_BowlFrom_BeforeFill = float.Parse(child.Attribute(BOWL_FROM_BEFORE_FILL_KEY), CultureInfo.InvariantCulture);
 			}
 
 			if(child.Attributes.ContainsKey(BOWL_TO_AFTER_FILL_KEY)){
-				string bowl_FullRatioAttribute = child.Attribute(BOWL_TO_AFTER_FILL_KEY);
-				m_BowlTo_AfterFill = float.Parse(bowl_FullRatioAttribute, CultureInfo.InvariantCulture);
+				m_BowlTo_AfterFill = float.Parse(child.Attribute(BOWL_TO_AFTER_FILL_KEY), CultureInfo.InvariantCulture);
 			}
 		}
 
