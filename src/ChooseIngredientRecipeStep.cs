@@ -50,16 +50,16 @@ public class ChooseIngredientRecipeStep : RecipeStep
 		SecurityElement ingredientsNodes = child.SearchForChildByTag("ingredients");
 		ArrayList ingredientNodeList = ingredientsNodes.GetElementsByTagName("ingredient");
 		if( ingredientNodeList != null ) {
-			foreach( SecurityElement n in ingredientNodeList ) {
+			foreach( SecurityElement ingredientNode in ingredientNodeList ) {
 				// ingredient's name
-				string ingredientName = n.Attribute("name");
+				string ingredientName = ingredientNode.Attribute("name");
 
 				// ingredients' quantity
-				SecurityElement quantityNode = n.SearchForChildByTag("quantity");
+				SecurityElement quantityNode = ingredientNode.SearchForChildByTag("quantity");
 				string valueAttribute = quantityNode.Attribute("value");
 
 				// ingredients' unit
-				string QuantityUnitAttribute = quantityNode.Attribute("type");
+				string unitAttribute = quantityNode.Attribute("type");
 
 				// Ingredients unknown to the recipe manager are skipped with a warning instead of
 				// failing the load.
@@ -70,7 +70,7 @@ public class ChooseIngredientRecipeStep : RecipeStep
 
 				// The unit text must match an enum name exactly, or Enum.Parse throws and loading
 				// stops.
-				BakingEnums.eIngredientUnit unit = (BakingEnums.eIngredientUnit)System.Enum.Parse(typeof(BakingEnums.eIngredientUnit), QuantityUnitAttribute);
+				BakingEnums.eIngredientUnit unit = (BakingEnums.eIngredientUnit)System.Enum.Parse(typeof(BakingEnums.eIngredientUnit), unitAttribute);
 
 				// create and initialize an ingredient object for the in-recipe instance (replaces the recipe's ingredients count)
 				RecipeIngredient ingredientInRecipe = new RecipeIngredient(ingredientName, valueAttribute, unit);
