@@ -23,17 +23,17 @@ public class CustomGalleryView : GalleryView
 		{
 			m_IsKidGallery = true;
 		}
-		if ((bool)m_GalleryTray)
+		if (m_GalleryTray)
 		{
 			m_GalleryTray.IsKidGallery = m_IsKidGallery;
 			// Runs after the tray gets the flag, so cells show thumbnail-only in kid mode.
 			SetThumbnails();
 		}
-		if ((bool)m_Title && parameters.ContainsKey("TITLE_LOCALIZED_KEY") && !string.IsNullOrEmpty(parameters["TITLE_LOCALIZED_KEY"].ToString()))
+		if (m_Title && parameters.ContainsKey("TITLE_LOCALIZED_KEY") && !string.IsNullOrEmpty(parameters["TITLE_LOCALIZED_KEY"].ToString()))
 		{
 			m_Title.text = LocalizationManager.Instance.GetLocalizedString(parameters["TITLE_LOCALIZED_KEY"].ToString());
 		}
-		if ((bool)m_ParentCornerButton)
+		if (m_ParentCornerButton)
 		{
 			// The parent button appears only in the kid gallery, and only when the parent page is
 			// enabled.
@@ -48,7 +48,7 @@ public class CustomGalleryView : GalleryView
 	public override void GainFocus(Dictionary<string, object> parameters)
 	{
 		base.GainFocus(parameters);
-		if ((bool)m_ScrollData)
+		if (m_ScrollData)
 		{
 			m_ScrollData.RefreshCells();
 		}
@@ -58,7 +58,7 @@ public class CustomGalleryView : GalleryView
 
 	public override void OnNotify(ISubject subject, object args)
 	{
-		if ((bool)m_ParentCornerButton && m_ParentCornerButton.IsFired(subject, args))
+		if (m_ParentCornerButton && m_ParentCornerButton.IsFired(subject, args))
 		{
 			GenericFunctions.Instance.GoToParentPage();
 		}

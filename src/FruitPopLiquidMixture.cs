@@ -33,7 +33,7 @@ public class FruitPopLiquidMixture : DynamicLiquidMixture
 		m_BackLiquidTopAsset.renderer.material.SetColor("_HighlightColor", averageColor.Lighten(0.2f));
 		m_BackLiquidTopAsset.renderer.material.SetColor("_OutlineColor", averageColor.Darken(0.2f));
 		// Poured particles take the mix colour when a transfer system is assigned.
-		if ((bool)m_TransferParticleSystem)
+		if (m_TransferParticleSystem)
 		{
 			m_TransferParticleSystem.startColor = averageColor;
 		}

@@ -6,7 +6,7 @@ public class GlassMixture : DynamicLiquidMixture
 	{
 		// Materials without _BaseColor stay unchanged; highlight and outline are shades of the
 		// same colour.
-		if ((bool)spriteRenderer && (bool)spriteRenderer.material && spriteRenderer.material.HasProperty("_BaseColor"))
+		if (spriteRenderer && spriteRenderer.material && spriteRenderer.material.HasProperty("_BaseColor"))
 		{
 			spriteRenderer.material.SetColor("_BaseColor", color);
 			spriteRenderer.material.SetColor("_HighlightColor", color.Lighten(0.2f));
