@@ -110,7 +110,7 @@ public class DroppableIngredient : Subject
         StopDropping();
 
         // Observers get a null payload; only the event itself carries meaning.
-        NotifyObservers((object)null);
+        NotifyObservers(null);
     }
 
     protected virtual void SetParticleSystemWidth(float maxWidth)
