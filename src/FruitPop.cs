@@ -25,22 +25,21 @@ public class FruitPop : Dessert, IDippable
 			// Until SetLiquidLayers has run, this returns a single white entry.
 			if (m_DessertColors != null)
 			{
-				var boosted = new List<Color>().Concat(m_DessertColors);
+				var liquidColors = new List<Color>().Concat(m_DessertColors);
 
-				List<Color> choc = new List<Color>();
-				choc.Add(GetChocolateColor());
+				List<Color> dipColor = new List<Color>();
+				dipColor.Add(GetChocolateColor());
 
 				// The dip colour is always the last entry. For example, two liquid colours give
 				// three entries. The dip entry is white when there is no dip, when its shader
 				// lacks _BaseColor, or after HideDippingLayer.
-				var layers = boosted.Concat(choc).ToList(); 
-				return layers;
+				return liquidColors.Concat(dipColor).ToList();
 			}
 			else
 			{
-				List<Color> tmp = new List<Color>();
-				tmp.Add(Color.white);
-				return tmp;
+				List<Color> colors = new List<Color>();
+				colors.Add(Color.white);
+				return colors;
 			}
 		}
 	}
