@@ -69,8 +69,7 @@ public class FruitPopIngredientCuttingRecipeStep : RecipeStep
 		{
 			// A missing or unparsable value leaves the index at 0, because TryParse writes 0 on
 			// failure.
-			string noValue = child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY);
-			int.TryParse(noValue, out m_SceneSetupIndex);
+			int.TryParse(child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY), out m_SceneSetupIndex);
 		}
 		
 		// Cutting Configuration
@@ -102,19 +101,19 @@ public class FruitPopIngredientCuttingRecipeStep : RecipeStep
 	/// </summary>
 	public static string GetIngredientText(Dictionary<string, RecipeIngredient> addedItems)
 	{
-		string instructionsString = string.Empty;
+		string ingredientText = string.Empty;
 		int i = 0;
 		foreach (KeyValuePair<string, RecipeIngredient> ingredient in addedItems)
 		{
 			// Adding the name
-			instructionsString += LocalizationManager.Instance.GetLocalizedString("INGREDIENT_" + BakingEnums.AssetNameToEnum(ingredient.Key));
+			ingredientText += LocalizationManager.Instance.GetLocalizedString("INGREDIENT_" + BakingEnums.AssetNameToEnum(ingredient.Key));
 			
 			i++;
 			if (i < addedItems.Count)
-				instructionsString += ", ";
+				ingredientText += ", ";
 		}
 		
-		return RecipeStep.SetTextToBold(instructionsString);
+		return RecipeStep.SetTextToBold(ingredientText);
 	}
 	
 	/// <summary>
