@@ -158,7 +158,7 @@ public class CustomFinalStepView : FinalStepView<CustomFinalRecipeStep>
 	/// </summary>
 	protected virtual string GetFruitPopIngredient()
 	{
-		string returnString = string.Empty;
+		string ingredients = string.Empty;
 		
 		Dictionary<string, RecipeIngredient> cuttedIngredients = new Dictionary<string, RecipeIngredient>();
 		Dictionary<string, RecipeIngredient> addedIngredients = new Dictionary<string, RecipeIngredient>();
@@ -175,10 +175,10 @@ public class CustomFinalStepView : FinalStepView<CustomFinalRecipeStep>
 			}
 		}
 		
-		returnString += "• " + IngredientCuttingRecipeStep.GetIngredientText(cuttedIngredients) + "\n/\n";
-		returnString += "• " + AddIngredientsRecipeStep.GetIngredientText(addedIngredients) + "\n/\n";
+		ingredients += "• " + IngredientCuttingRecipeStep.GetIngredientText(cuttedIngredients) + "\n/\n";
+		ingredients += "• " + AddIngredientsRecipeStep.GetIngredientText(addedIngredients) + "\n/\n";
 		
-		return returnString + base.GetIngredients();
+		return ingredients + base.GetIngredients();
 	}
 	
 	/// <summary>
@@ -201,32 +201,32 @@ public class CustomFinalStepView : FinalStepView<CustomFinalRecipeStep>
 				}
 			}
 			
-			string gestion = base.GetInstructions();
+			string instructions = base.GetInstructions();
 			for (int i = 0 ; i < fruitList.Length ; ++i)
 			{
 				switch (fruitList[i])
 				{
 					// Known fruit names get a fixed article. Banane takes "la ", the plural
 					// berries take "les ", and ananas takes "l'".
-					case "@banane" : gestion = gestion.Replace("{" + (i+7) + "}", "la "); break;
+					case "@banane" : instructions = instructions.Replace("{" + (i+7) + "}", "la "); break;
 					case "@bleuets" :
 					case "@cerises" :
 					case "@framboises" :
 					case "@fraises" :
-					case "@myrtilles" : gestion = gestion.Replace("{" + (i+7) + "}", "les "); break;
-					case "@ananas" : gestion = gestion.Replace("{" + (i+7) + "}", "l'"); break;
+					case "@myrtilles" : instructions = instructions.Replace("{" + (i+7) + "}", "les "); break;
+					case "@ananas" : instructions = instructions.Replace("{" + (i+7) + "}", "l'"); break;
 					default :
 						// Any other name takes "la " if it ends in 'e' or "les " if it ends in
 						// 's'. Otherwise its placeholder is left in the text.
 						if (fruitList[i][fruitList[i].Length - 1] == 'e')
-							gestion = gestion.Replace("{" + (i+7) + "}", "la ");
+							instructions = instructions.Replace("{" + (i+7) + "}", "la ");
 						else if (fruitList[i][fruitList[i].Length - 1] == 's')
-							gestion = gestion.Replace("{" + (i+7) + "}", "les ");
+							instructions = instructions.Replace("{" + (i+7) + "}", "les ");
 						break;
 				}
 			}
 			
-			return gestion;
+			return instructions;
 		}
 		
 		return base.GetInstructions();
