@@ -159,10 +159,10 @@ public class CuttingTool : ApplianceTool {
     }
 
     if (ratio > SFX_RATIO_THRESHOLD && !m_HasSFXPlayed && m_RandomSFX != null && m_RandomSFX.Length > 0) {
-      int value = UnityEngine.Random.Range(0, m_RandomSFX.Length);
+      int clipIndex = UnityEngine.Random.Range(0, m_RandomSFX.Length);
       // A null clip leaves the flag unset, so a later move picks again.
-      if( null != m_RandomSFX[value] ) {
-        AudioManager.Instance.PlaySFX( m_RandomSFX[value] );
+      if( null != m_RandomSFX[clipIndex] ) {
+        AudioManager.Instance.PlaySFX( m_RandomSFX[clipIndex] );
         m_HasSFXPlayed = true;
       }
     }
@@ -176,10 +176,10 @@ public class CuttingTool : ApplianceTool {
   protected virtual void OnToolTouchBegan() {
     InactivityManager.Instance.StopAllInactivityObjects();
     m_StartTouch = m_TouchableObject.LastTouchWorldPosition;
-    Vector3 distance = (m_TargetPosition - transform.position);
+    Vector3 toTarget = (m_TargetPosition - transform.position);
     // The knife's remaining path is replayed from the touch point, so the drag is compared in
     // touch space.
-    m_ProjectedTargetPosition = new Vector3( m_StartTouch.x + distance.x, m_StartTouch.y + distance.y, 0);
+    m_ProjectedTargetPosition = new Vector3( m_StartTouch.x + toTarget.x, m_StartTouch.y + toTarget.y, 0);
     NotifyObservers(eCuttingEvents.ToolTouchBegan);
   }
 
@@ -202,11 +202,11 @@ public class CuttingTool : ApplianceTool {
 
   protected virtual void SetTargetRatio(Vector3 touchPosition) {
     // Get the angle (degrees)
-    float angleRadians = Vector2.Angle(new Vector2(m_ProjectedTargetPosition.x-m_StartTouch.x, m_ProjectedTargetPosition.y-m_StartTouch.y), new Vector2(touchPosition.x-m_StartTouch.x, touchPosition.y-m_StartTouch.y));
+    float angleDegrees = Vector2.Angle(new Vector2(m_ProjectedTargetPosition.x-m_StartTouch.x, m_ProjectedTargetPosition.y-m_StartTouch.y), new Vector2(touchPosition.x-m_StartTouch.x, touchPosition.y-m_StartTouch.y));
     float distanceFrom = (new Vector2(touchPosition.x-m_StartTouch.x, touchPosition.y-m_StartTouch.y)).magnitude;
     
     // Project the vector on the slope using the dotvector (Euclidian DOT vector projection)
-    float projectionLength = distanceFrom * Mathf.Cos(angleRadians*Mathf.Deg2Rad);
+    float projectionLength = distanceFrom * Mathf.Cos(angleDegrees*Mathf.Deg2Rad);
     
     float currentDistance = m_CurrentTargetRatio * m_DistanceToTarget;
     // Example: a target ratio of 0.4 on a path of 200 with a 40 projection gives (80 + 40) / 200 = 0.6.
