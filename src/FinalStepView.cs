@@ -327,9 +327,9 @@ public class FinalStepView<T> : RecipeStepView<T> where T : FinalRecipeStep
 				// After this, every line ending is a single \n, so one split handles \r\n, \r and
 				// \n input.
 				ingredients = ingredients.Replace("\r", "\n");
-				string[] iSplit = ingredients.Split('\n');
+				string[] lines = ingredients.Split('\n');
 				ingredients = string.Empty;
-				foreach (string line in iSplit)
+				foreach (string line in lines)
 				{
 					if (!string.IsNullOrEmpty(line.Trim()))
 					{
@@ -363,10 +363,10 @@ public class FinalStepView<T> : RecipeStepView<T> where T : FinalRecipeStep
 				// Manually check for return symbols so we won't modify strings in XML
 				instructions = instructions.Replace("\r\n", "\n");
 				instructions = instructions.Replace("\r", "\n");
-				string[] iSplit = instructions.Split('\n');
+				string[] lines = instructions.Split('\n');
 				int index = 1;
 				instructions = string.Empty;
-				foreach (string line in iSplit)
+				foreach (string line in lines)
 				{
 					if (!string.IsNullOrEmpty(line.Trim()))
 					{
@@ -429,13 +429,13 @@ public class FinalStepView<T> : RecipeStepView<T> where T : FinalRecipeStep
         float dY = Mathf.Abs( lowestPos - m_IngredientListText.transform.position.y ) + ( isPhoto && m_InstructionsTitleText != null ? m_InstructionsTitleText.GetComponent<BoxCollider>().size.y : 0);
         // Example: dY 130 with a line height of 40 rounds up to 4 lines, so the instructions sit
         // 160 units under the ingredient list.
-        float heightRatio = Mathf.Ceil( dY / m_LineHeight );
-        float height = heightRatio * m_LineHeight;
+        float lineCount = Mathf.Ceil( dY / m_LineHeight );
+        float height = lineCount * m_LineHeight;
         float yPos = m_IngredientListText.transform.position.y - height;
 
-        Vector3 localPos = m_InstructionsListText.transform.position;
-        localPos.y = yPos;
-        m_InstructionsListText.transform.position = localPos;
+        Vector3 instructionsPosition = m_InstructionsListText.transform.position;
+        instructionsPosition.y = yPos;
+        m_InstructionsListText.transform.position = instructionsPosition;
     }
 
     protected override void BeginPausePanelStep(bool showPauseButton)
