@@ -85,8 +85,7 @@ public class GreaseButter : GreaseTool
             foreach(RevealingCanvas c in m_Canvas)
             {
                 // Each canvas adds 1 minus its revealed fraction, clamped to 0..1.
-                float cScale = Mathf.Clamp(1f - c.Evaluation.Percentage, 0, 1);
-                scale += cScale;
+                scale += Mathf.Clamp(1f - c.Evaluation.Percentage, 0, 1);
 
             }
 
