@@ -46,10 +46,10 @@ public class ConfettiMaker : Subject
 		if(m_IsActive)
 		{
 			m_Time += Time.deltaTime;
-			float confettiAge = m_Time - m_LastSpawnTime;
+			float timeSinceLastSpawn = m_Time - m_LastSpawnTime;
 			// At 50 per second, 0.015 s gives 0 and 0.04 s gives 2. Short frames accumulate until
 			// one spawns; the fractional remainder is then dropped.
-			int spawnCount = (int)(confettiAge * (float)SPAWN_RATE);
+			int spawnCount = (int)(timeSinceLastSpawn * (float)SPAWN_RATE);
 
 			if(spawnCount > 0)
 			{
