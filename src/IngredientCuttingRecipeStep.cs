@@ -106,9 +106,9 @@ public class IngredientCuttingRecipeStep : RecipeStep
         {
             if (child.Attributes.ContainsKey(SCENE_SETUP_INDEX_ATTRIBUTE_KEY))
             {
-                string sheduleType = child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY);
+                string sceneSetupIndexAttribute = child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY);
                 // A value that does not parse leaves the index at 0.
-                int.TryParse(sheduleType, out m_SceneSetupIndex);
+                int.TryParse(sceneSetupIndexAttribute, out m_SceneSetupIndex);
             }
         }
 
