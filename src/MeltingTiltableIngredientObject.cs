@@ -36,16 +36,16 @@ public class MeltingTiltableIngredientObject : TiltableIngredientObject
         if (m_IsGreyScale)
         {
             Color tint = RecipeManager.Instance.Ingredients[m_ItemID].Tint;
-            Renderer[] babyFoods = m_FallingAnimation.GetComponentsInChildren<Renderer>();
+            Renderer[] partRenderers = m_FallingAnimation.GetComponentsInChildren<Renderer>();
 
-            foreach (Renderer food in babyFoods)
+            foreach (Renderer partRenderer in partRenderers)
             {
-                food.material.shader = Shader.Find("TelraTia/Icing");
-                food.material.SetColor("_BaseColor", tint);
+                partRenderer.material.shader = Shader.Find("TelraTia/Icing");
+                partRenderer.material.SetColor("_BaseColor", tint);
                 // Highlight and outline are derived from the tint, lightened and darkened by 0.2,
                 // so every ingredient keeps the same contrast.
-                food.material.SetColor("_HighlightColor", tint.Lighten(0.2f));
-                food.material.SetColor("_OutlineColor", tint.Darken(0.2f));
+                partRenderer.material.SetColor("_HighlightColor", tint.Lighten(0.2f));
+                partRenderer.material.SetColor("_OutlineColor", tint.Darken(0.2f));
             }
         }
     }
