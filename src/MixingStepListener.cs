@@ -56,11 +56,11 @@ public class MixingStepListener : RecipeStepListener
 								}
 								else //is last prompt
 								{
-									MixingStepView _stepView = GetComponent<MixingStepView>();
+									MixingStepView mixingStepView = GetComponent<MixingStepView>();
 
-									if(null != _stepView && null != _stepView.MixingToolController)
+									if(null != mixingStepView && null != mixingStepView.MixingToolController)
 									{
-										if(_stepView.MixingToolController.MixingRatio <= 0.75f)
+										if(mixingStepView.MixingToolController.MixingRatio <= 0.75f)
 										{
 											stepView.PlayCustomVO("PROMPT_FOLLOWING_3");
 										}
