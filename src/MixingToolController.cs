@@ -186,8 +186,7 @@ public class MixingToolController : SubjectObserver {
     float ratio =  m_Mixture.GetHighestRatioBetweenLiquidAndMixedPowder();
     // The fade anchor rises from the tool's bottom toward its fading start anchor as the highest
     // volume ratio grows.
-    Vector3 destination = new Vector3(m_MixingTool.ToolBottomPosition().x, Mathf.Lerp(m_MixingTool.ToolBottomPosition().y, m_MixingTool.m_FadingStartAnchor.position.y, ratio), m_MixingTool.ToolBottomPosition().z);
-    return destination;
+    return new Vector3(m_MixingTool.ToolBottomPosition().x, Mathf.Lerp(m_MixingTool.ToolBottomPosition().y, m_MixingTool.m_FadingStartAnchor.position.y, ratio), m_MixingTool.ToolBottomPosition().z);
   }
 
   /// <summary>
@@ -290,11 +289,11 @@ public class MixingToolController : SubjectObserver {
     
     // Manual tools tilt 15 degrees while descending; automatic tools keep their rotation.
     if(!(m_MixingTool is AutomaticMixingTool)) {
-      System.Collections.Hashtable tweenProps2 = new System.Collections.Hashtable();
-      tweenProps2.Add("rotation",  new Vector3(m_MixingTool.transform.localEulerAngles.x, m_MixingTool.transform.localEulerAngles.y, m_MixingTool.transform.localEulerAngles.z - 15));
-      tweenProps2.Add("easetype", iTween.EaseType.easeInOutQuad);
-      tweenProps2.Add("speed", TOOL_ROTATION_VELOCITY);
-      iTween.RotateTo(m_MixingTool.gameObject, tweenProps2);
+      System.Collections.Hashtable rotationTweenProps = new System.Collections.Hashtable();
+      rotationTweenProps.Add("rotation",  new Vector3(m_MixingTool.transform.localEulerAngles.x, m_MixingTool.transform.localEulerAngles.y, m_MixingTool.transform.localEulerAngles.z - 15));
+      rotationTweenProps.Add("easetype", iTween.EaseType.easeInOutQuad);
+      rotationTweenProps.Add("speed", TOOL_ROTATION_VELOCITY);
+      iTween.RotateTo(m_MixingTool.gameObject, rotationTweenProps);
     }
   }
 
