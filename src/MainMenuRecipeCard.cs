@@ -54,7 +54,7 @@ public class MainMenuRecipeCard : MonoBehaviour
         get
         {
             RecordNewlyCompletedOrder();
-            return (int)Mathf.Min(ReadEarnedOrders().Count, m_Stars.Count);
+            return Mathf.Min(ReadEarnedOrders().Count, m_Stars.Count);
         }
     }
     #endregion Properties
