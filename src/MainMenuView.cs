@@ -343,8 +343,7 @@ public class MainMenuView : View
         if (string.IsNullOrEmpty(voPath) == false)
         {
             // Example: CAKE_POPS gives "MainMenu/SSCSS_Store02".
-            string selectedItemVO = path + voPath;
-            VOController.Instance.PlayVO(new VOController.sVOInfo(selectedItemVO, string.Empty, false, true));
+            VOController.Instance.PlayVO(new VOController.sVOInfo(path + voPath, string.Empty, false, true));
         }
         else
         {
