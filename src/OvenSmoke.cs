@@ -97,8 +97,7 @@ public class OvenSmoke : MonoBehaviour {
 		Vector3 aSmokeLastPosition = GetLastPosition();
 		// A recycled smoke is placed one height below the lowest smoke, which keeps the column
 		// unbroken.
-		float offset = aSmokeLastPosition.y - m_SmokeHeight;
-		smoke.transform.position = new Vector3(aPosition.x, offset, aPosition.z);
+		smoke.transform.position = new Vector3(aPosition.x, aSmokeLastPosition.y - m_SmokeHeight, aPosition.z);
 	}
 	
 	/// <summary>
