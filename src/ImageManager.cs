@@ -9,8 +9,8 @@ public static class ImageManager
     #region Methods
 
     /// <summary>
-    /// Renders the camera into a new texture of the asked size. The renderer stand-in draws
-    /// nothing, so the texture comes back blank, at the asked size.
+    /// Renders the camera into a new texture of the asked size. Nothing is drawn into it, so the
+    /// texture comes back blank, at the asked size.
     /// </summary>
     /// <param name="camera">The camera to render.</param>
     /// <param name="width">Width of the texture, in pixels.</param>
