@@ -83,8 +83,7 @@ public class MixingStepView<T> : RecipeStepView<T> where T:MixingRecipeStep
             {
                 SendEvent( EVENT_MIXING_EVENT, args );
 
-                MixingToolController.eMixingEvent mixingEvent = (MixingToolController.eMixingEvent)args;
-                switch(mixingEvent)
+                switch((MixingToolController.eMixingEvent)args)
                 {
                 case MixingToolController.eMixingEvent.MixingFinished:
                     // The checkmark shows once per view, even if MixingFinished arrives again.
@@ -112,10 +111,9 @@ public class MixingStepView<T> : RecipeStepView<T> where T:MixingRecipeStep
         {
             if( args is RecipeItem.eItemState )
             {
-                RecipeItem.eItemState state = (RecipeItem.eItemState)args;
                 // Mixing starts only once the tool is fully displayed, so it moves to the bowl
                 // after its display.
-                if( state == RecipeItem.eItemState.DISPLAYED )
+                if( (RecipeItem.eItemState)args == RecipeItem.eItemState.DISPLAYED )
                 {
                     InitMixing( m_MixingTool );
                 }
