@@ -26,8 +26,6 @@ public static class RecipeAssetsLoader
 
 	static object LoadAsset(System.Type type, string assetName, string assetPath)
 	{
-		object asset = null;
-
 		if (string.IsNullOrEmpty (assetName)) {
 			return null;
 		}
@@ -49,9 +47,7 @@ public static class RecipeAssetsLoader
 
 		// A null type returns the GameObject itself; a missing component returns null without
 		// logging, while the copy stays in the scene.
-		asset = (type != null) ? (object)copy.GetComponent(type) : copy;
-
-		return asset;
+		return (type != null) ? (object)copy.GetComponent(type) : copy;
 	}
 
 	static T LoadAsset<T>(string assetName, string assetPath) where T : class
