@@ -80,10 +80,10 @@ public class PausePanelController : MonoBehaviour
         m_PausePanelContainer = GameObject.Find(PAUSE_PANEL_PREFAB_NAME);
         if (m_PausePanelContainer == null)
         {
-            GameObject go = Resources.Load(PAUSE_PANEL_PREFAB_PATH + PAUSE_PANEL_PREFAB_NAME) as GameObject;
-            if (go != null)
+            GameObject prefab = Resources.Load(PAUSE_PANEL_PREFAB_PATH + PAUSE_PANEL_PREFAB_NAME) as GameObject;
+            if (prefab != null)
             {
-                m_PausePanelContainer = Instantiate(go) as GameObject;
+                m_PausePanelContainer = Instantiate(prefab) as GameObject;
             }
         }
         if (null != m_PausePanelContainer)
