@@ -214,10 +214,10 @@ public class PayoffStepView : RecipeStepView<PayoffRecipeStep>
 			// -orthographicSize. Example: size 5, top 2 units above the pivot, so the pivot y
 			// becomes -7.
 			float topPosition = GetTopPosition(m_SpecialOrderItem.gameObject);
-			Vector3 localPosition = m_SpecialOrderItem.transform.position;
-			localPosition.y = -CameraManager.Instance.MainCamera.orthographicSize - (topPosition - m_SpecialOrderItem.transform.position.y);
-			localPosition.z = m_SpecialOrderAnchor.position.z;
-			m_SpecialOrderItem.transform.position = localPosition;
+			Vector3 itemPosition = m_SpecialOrderItem.transform.position;
+			itemPosition.y = -CameraManager.Instance.MainCamera.orthographicSize - (topPosition - m_SpecialOrderItem.transform.position.y);
+			itemPosition.z = m_SpecialOrderAnchor.position.z;
+			m_SpecialOrderItem.transform.position = itemPosition;
 
 			// Save Special Order Photo
 			string path = System.IO.Path.Combine(Application.persistentDataPath, "SpecialOrders");
