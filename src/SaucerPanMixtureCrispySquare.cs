@@ -89,15 +89,15 @@ public class SaucerPanMixtureCrispySquare : SaucerPanMixture
 
 		if(IsCerealAdded())
 		{
-			Color col = RecipeManager.Instance.Ingredients[LAST_INGREDIENT_TO_MIX].Tint;
-			m_MixLayer.renderer.material.SetColor("_BaseColor", col);
+			Color cerealTint = RecipeManager.Instance.Ingredients[LAST_INGREDIENT_TO_MIX].Tint;
+			m_MixLayer.renderer.material.SetColor("_BaseColor", cerealTint);
 			// The 0.2 constant is reused here as the amount to lighten or darken.
-			m_MixLayer.renderer.material.SetColor("_HighlightColor", col.Lighten(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
-			m_MixLayer.renderer.material.SetColor("_OutlineColor", col.Darken(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
+			m_MixLayer.renderer.material.SetColor("_HighlightColor", cerealTint.Lighten(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
+			m_MixLayer.renderer.material.SetColor("_OutlineColor", cerealTint.Darken(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
 
-			m_MixVortex.renderer.material.SetColor("_BaseColor", col);
-			m_MixVortex.renderer.material.SetColor("_HighlightColor", col.Lighten(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
-			m_MixVortex.renderer.material.SetColor("_OutlineColor", col.Darken(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
+			m_MixVortex.renderer.material.SetColor("_BaseColor", cerealTint);
+			m_MixVortex.renderer.material.SetColor("_HighlightColor", cerealTint.Lighten(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
+			m_MixVortex.renderer.material.SetColor("_OutlineColor", cerealTint.Darken(RATIO_NEEDED_TO_PLAY_MELTING_ANIMATION));
 		}
 	}
 
