@@ -116,8 +116,8 @@ public class RevealingCanvas : TouchableCanvas
 	}
 	
 	// Set the colors
-	public virtual void SetColors(Color inlinebrushColor, Color outlineColor) {
-		m_InlineColor = inlinebrushColor;
+	public virtual void SetColors(Color inlineColor, Color outlineColor) {
+		m_InlineColor = inlineColor;
 		m_OutlineColor = outlineColor;
 	}
 	
