@@ -53,18 +53,18 @@ public class RevealingRecipeStep : RecipeStep {
 		if (child.Attributes != null) {
 			// Load the default scene setup to be used	
 			if (child.Attributes.ContainsKey(SCENE_SETUP_INDEX_ATTRIBUTE_KEY)) {
-				string intAttribute = child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY);
+				string indexText = child.Attribute(SCENE_SETUP_INDEX_ATTRIBUTE_KEY);
 				// A missing or unparsable attribute leaves the index at 0, which is the first
 				// scene setup.
-				int.TryParse(intAttribute, out m_SceneSetupIndex);
+				int.TryParse(indexText, out m_SceneSetupIndex);
 			}
 
 			// Gets the completion threshold to determine if the step is completed
 			if (child.Attributes.ContainsKey(REVEALING_COMPLETION_THRESHOLD_KEY)) {
-				string attribute = child.Attribute(REVEALING_COMPLETION_THRESHOLD_KEY);
+				string thresholdText = child.Attribute(REVEALING_COMPLETION_THRESHOLD_KEY);
 				// An unparsable threshold becomes 0. This value is only the fallback the view
 				// passes to the configuration lookup.
-				float.TryParse(attribute, NumberStyles.Float, CultureInfo.InvariantCulture, out m_CompletionThreshold);
+				float.TryParse(thresholdText, NumberStyles.Float, CultureInfo.InvariantCulture, out m_CompletionThreshold);
 			}
 
 			// Gets the parent of the canvas.
