@@ -10,11 +10,11 @@ public class SmoothieLiquidMixture : DynamicLiquidMixture
 
 	protected float m_ParticleLifeTime;
 
-	public float m_ParticleLifeTimeFactor = 1.2f;
+	public float m_ParticleLifeTimeFactor = DEFAULT_PARTICLE_LIFETIME_FACTOR;
 
 	protected override void Start()
 	{
-		if ((bool)m_TransferParticleSystem)
+		if (m_TransferParticleSystem)
 		{
 			// Stores the authored lifetime before base.Start as the full-mix maximum.
 			m_ParticleLifeTime = m_TransferParticleSystem.startLifetime;
@@ -31,12 +31,12 @@ public class SmoothieLiquidMixture : DynamicLiquidMixture
 	public override void SetMixtureRatio(float ratio)
 	{
 		base.SetMixtureRatio(ratio);
-		float num = Mathf.Clamp01(ratio);
-		if ((bool)m_TransferParticleSystem)
+		float clampedRatio = Mathf.Clamp01(ratio);
+		if (m_TransferParticleSystem)
 		{
 			// Lifetime stays within [life/factor, life]. With life 2 and factor 1.2, ratio 0.5
 			// gives 1 and clamps to about 1.67, and ratio 1 gives 2.
-			m_TransferParticleSystem.startLifetime = Mathf.Clamp(num * m_ParticleLifeTime, m_ParticleLifeTime / m_ParticleLifeTimeFactor, m_ParticleLifeTime);
+			m_TransferParticleSystem.startLifetime = Mathf.Clamp(clampedRatio * m_ParticleLifeTime, m_ParticleLifeTime / m_ParticleLifeTimeFactor, m_ParticleLifeTime);
 		}
 	}
 
