@@ -205,11 +205,11 @@ public class StepItemPositionner : SubjectObserver
 
 		// Scale over the same time the movement takes.
 		float timeOfMovementToDisplay = Vector3.Distance(item.transform.position, item.DisplayPosition) / m_ItemMovementVelocity;
-		Hashtable hashTable2 = new Hashtable();
-		hashTable2.Add("scale", item.DisplayScale);
-		hashTable2.Add("easetype", iTween.EaseType.easeInOutQuad);
-		hashTable2.Add("time", timeOfMovementToDisplay);
-		iTween.ScaleTo(item.gameObject, hashTable2);
+		Hashtable scaleHashTable = new Hashtable();
+		scaleHashTable.Add("scale", item.DisplayScale);
+		scaleHashTable.Add("easetype", iTween.EaseType.easeInOutQuad);
+		scaleHashTable.Add("time", timeOfMovementToDisplay);
+		iTween.ScaleTo(item.gameObject, scaleHashTable);
 		
 		// The clip is skipped while it is already playing, so a batch of items plays it once.
 		if (item.ItemState != RecipeItem.eItemState.DISPLAYED && null != m_ItemAppearSFX && !AudioManager.Instance.IsSFXPlaying(m_ItemAppearSFX)) {
