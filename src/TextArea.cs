@@ -244,14 +244,14 @@ public class TextArea : MonoBehaviour
     /// <summary>
     /// Gives every renderer of an image the clipping shader.
     /// </summary>
-    protected void SetClippingShaderOnChildren(GameObject textObject)
+    protected void SetClippingShaderOnChildren(GameObject image)
     {
         if (m_ClippingShader == null)
         {
             return;
         }
 
-        foreach (Renderer childRenderer in textObject.GetComponentsInChildren<Renderer>())
+        foreach (Renderer childRenderer in image.GetComponentsInChildren<Renderer>())
         {
             childRenderer.material.shader = m_ClippingShader;
         }
