@@ -84,16 +84,6 @@ public class IngredientObject : RecipeItem
 
     #region Properties
 
-    /// <summary>
-    /// The recipe item's hiding mark (set by the item positionner when the step changes), under the
-    /// name the ingredient objects use. It is the same flag as MarkedAsHiding, not a copy.
-    /// </summary>
-    protected bool m_IsMarkedAsHiding
-    {
-        get { return MarkedAsHiding; }
-        set { MarkedAsHiding = value; }
-    }
-
     public TouchableObject TouchableObject
     {
         get { return m_TouchableObject; }
